@@ -1,0 +1,49 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Level : MonoBehaviour
+{
+  public Font font1;
+  public Font font2;
+  public Font font3;
+
+  public virtual void Start ()
+    {
+     // Chooses a font by screen height: font2 below 800, font1 from 800 to 1023, and font3 from
+     // 1024 up.
+     if (Screen.height >= 800 && Screen.height < 1024)
+  		{
+			guiText.font = font1;
+		}
+	else if (Screen.height < 800)
+		{
+			guiText.font = font2;
+		}
+  	else if (Screen.height>=1024)
+  		{
+  			guiText.font = font3;
+  		}
+  		
+  	//X Position
+  	var xPos = Screen.width / (480/guiText.pixelOffset.x);
+  	var offset = guiText.pixelOffset;
+  	offset.x = xPos;
+  	guiText.pixelOffset = offset;
+  	
+  	//Y Position
+  	var yPos = Screen.height / (800/guiText.pixelOffset.y);
+  	offset = guiText.pixelOffset;
+  	offset.y = yPos;
+  	guiText.pixelOffset = offset;  	
+    
+    }
+  public virtual void Update ()
+    {
+      // This is rewritten every frame, so level changes show at once.
+      guiText.text = ""+BlockInstantiation.gameLevel;
+    }
+  public virtual void Main ()
+    {
+    }
+}
