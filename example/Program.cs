@@ -82,6 +82,8 @@ public static class Program
 				var rows = Enumerable.Range(0, n).Select(z => string.Concat(Enumerable.Range(0, n).Select(x => BlockInstantiation.positionArray[y, x, z] == 1 ? '#' : '.')));
 				if (rows.Any(r => r.Contains('#'))) s.Append($"  layer {y}: {string.Join(" ", rows)}\n");
 			}
+			var shadows = GameObject.Find("shadowMain").transform.Cast<Transform>().Where(t => t.gameObject.active);
+			s.Append($"  shadows: {string.Join(" ", shadows.Select(t => $"({Mathf.Round(t.position.x)},{Mathf.Round(t.position.z)})"))}\n");
 			var piece = Engine.objects.FirstOrDefault(g => g.activeInHierarchy && g.name.EndsWith("(Clone)") && g.transform.GetChildCount() > 0);
 			if (piece != null)
 				s.Append($"  piece {piece.name.Replace("(Clone)", "")}: {string.Join(" ", piece.transform.Cast<Transform>().Select(c => Cell(c.position)))}\n");
@@ -97,6 +99,8 @@ public static class Program
 		if (g == null) return "no object " + name;
 		var t = g.transform;
 		return $"{g.name} (tag {g.tag}) at {t.position}, rotation {t.eulerAngles}, {(g.activeInHierarchy ? "active" : "inactive")}\n  components: " +
-			string.Join(", ", g.components.Select(c => c.GetType().Name + (c is Behaviour b && !b.enabled ? " (disabled)" : "")));
+			string.Join(", ", g.components.Select(c => c.GetType().Name + (c is Behaviour b && !b.enabled ? " (disabled)" : ""))) +
+			(g.guiTexture != null ? $"\n  pixel inset {g.guiTexture.pixelInset}, texture {g.guiTexture.texture}" : "") +
+			(g.guiText != null ? $"\n  text \"{g.guiText.text}\", pixel offset {g.guiText.pixelOffset}" : "");
 	}
 }

@@ -99,8 +99,9 @@ public static class Scenes
 		return Engine.Prefab(root).transform;
 	}
 
-	/// <summary>Where the camera stands for an n x n grid: above and in front, looking down at the grid.</summary>
-	public static Vector3 CameraPosition(int n) => new Vector3((n - 1) / 2f, 7 + 3.2f * n, (n - 1) / 2f - 5.5f - 3.3f * n);
+	/// <summary>Where the camera stands for an n x n grid: in front and above, 30 degrees down at the
+	/// middle of the fall, so the grid, the piece, the arrows and the drop button are all on screen.</summary>
+	static Vector3 CameraPosition(int n) => new Vector3((n - 1) / 2f, 6 + 0.5f * (20 + 2 * n), (n - 1) / 2f - 0.866f * (20 + 2 * n));
 
 	static void GamePlay()
 	{
@@ -118,7 +119,7 @@ public static class Scenes
 		Make("shadowMain");
 
 		var cam = Make("Main Camera", "MainCamera", null, CameraPosition(n));
-		cam.transform.rotation = Quaternion.Euler(52, 0, 0);
+		cam.transform.rotation = Quaternion.Euler(30, 0, 0);
 		cam.AddComponent<Camera>();
 		Add<AdjustSize>(cam).smallestGrid = 3;
 

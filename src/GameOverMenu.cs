@@ -479,7 +479,7 @@ public class GameOverMenu : MonoBehaviour
 					SwarmLeaderboard.submitScore(UserPrefs.LEADERBOARD_ID5, (float)(BlockInstantiation.score));
 				submitted = true;
 			}
-			else if (UserPrefs.isAmazon == isReviewEnabled)
+			else if (UserPrefs.isAmazon == isReviewEnabled && !(submitted))
 			{
 				if (UserPrefs.firstLaunch == isReviewEnabled)
 				{
@@ -493,6 +493,7 @@ public class GameOverMenu : MonoBehaviour
 					GameCircle.submitScore("T3DHSF4", (long)(BlockInstantiation.score));
 				else if (UserPrefs.matrixSize == 5)
 					GameCircle.submitScore("T3DHSF5", (long)(BlockInstantiation.score));
+				submitted = true;
 			}
 			GUILayout.BeginArea(new Rect(0, UnityEngine.Screen.height / 4, UnityEngine.Screen.width, UnityEngine.Screen.height / 2), bgImage);
 			GUILayout.Space(UnityEngine.Screen.height / 9);

@@ -84,7 +84,8 @@ namespace UnityEngine
 			foreach (var g in Live().ToList()) Awaken(g);
 			foreach (var b in Behaviours()) if (b.enabled && !b.started && b.gameObject.activeInHierarchy) StartIt(b);
 			Triggers();
-			foreach (var b in Behaviours())
+			// A behaviour enabled during this pass gets its Start and first Update in the next frame.
+			foreach (var b in Behaviours().Where(b => b.enabled).ToList())
 			{
 				if (!b.enabled || !b.gameObject.activeInHierarchy || b.destroyed) continue;
 				if (!b.started) StartIt(b);

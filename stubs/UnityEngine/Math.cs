@@ -17,7 +17,7 @@ namespace UnityEngine
 		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 		public override bool Equals(object o) => o is Vector2 v && v == this;
 		public override int GetHashCode() => HashCode.Combine(x, y);
-		public override string ToString() => $"({x:0.##}, {y:0.##})";
+		public override string ToString() => $"({Vector3.R(x)}, {Vector3.R(y)})";
 	}
 
 	public struct Vector3
@@ -41,7 +41,8 @@ namespace UnityEngine
 		public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
 		public override bool Equals(object o) => o is Vector3 v && v == this;
 		public override int GetHashCode() => HashCode.Combine(x, y, z);
-		public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
+		public override string ToString() => $"({R(x)}, {R(y)}, {R(z)})";
+		internal static float R(float f) => (float)Math.Round(f, 2) + 0f;
 	}
 
 	public struct Quaternion
