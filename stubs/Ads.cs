@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace PlayHaven
 {
-	public enum PurchaseResolution { Buy, Cancel, Error }
+	public enum PurchaseResolution { Buy }
 
 	public class Purchase
 	{

@@ -95,7 +95,6 @@ namespace UnityEngine
 				if (invokes.Contains(i) && !i.owner.destroyed && Time.time >= i.next - 1e-5f)
 				{
 					i.next += i.rate;
-					if (i.rate <= 0) invokes.Remove(i);
 					i.owner.GetType().GetMethod(i.method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes).Invoke(i.owner, null);
 				}
 			foreach (var c in routines.ToList()) if (c.stepped != frameCount) Step(c);

@@ -24,7 +24,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) : this(x, y, 0) { }
 		public static Vector3 zero => new Vector3(0, 0, 0);
 		public static Vector3 one => new Vector3(1, 1, 1);
 		public static Vector3 up => new Vector3(0, 1, 0);
@@ -116,7 +115,6 @@ namespace UnityEngine
 			return (float)(d >= 359.9995 ? 0 : d);
 		}
 
-		public override string ToString() => eulerAngles.ToString();
 	}
 
 	public static class Mathf
@@ -160,7 +158,7 @@ namespace UnityEngine
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Menu = 319 }
+	public enum KeyCode { None = 0, Escape = 27 }
 
 	public struct Touch
 	{

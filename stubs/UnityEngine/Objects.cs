@@ -117,7 +117,6 @@ namespace UnityEngine
 		public Renderer renderer => gameObject.renderer;
 		public AudioSource audio => gameObject.audio;
 		public Camera camera => gameObject.camera;
-		public Collider collider => gameObject.collider;
 		public Component GetComponent(Type t) => gameObject.GetComponent(t);
 		public Component GetComponent(string type) => gameObject.GetComponent(type);
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
@@ -242,7 +241,7 @@ namespace UnityEngine
 	public class AudioClip : Object { }
 	public class Material : Object { public Texture mainTexture; }
 	public class Renderer : Component { public Material material = new Material { name = "Default-Material" }; }
-	public class TextMesh : Component { public string text; }
+	public class TextMesh : Component { }
 	public class GUITexture : Behaviour { public Texture texture; public Rect pixelInset; }
 	public class GUIText : Behaviour { public string text = ""; public Font font; public Vector2 pixelOffset; }
 
