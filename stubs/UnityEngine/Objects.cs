@@ -58,9 +58,9 @@ namespace UnityEngine
 				if (_active == value) return;
 				_active = value;
 				if (prefab) return;
+				foreach (var b in components.OfType<MonoBehaviour>().Where(b => b.enabled && b.awoken).ToList())
+					Engine.Send(b, value ? "OnEnable" : "OnDisable");
 				if (value) Engine.Awaken(this);
-				foreach (var b in components.OfType<MonoBehaviour>().ToList())
-					if (b.enabled && b.awoken) Engine.Send(b, value ? "OnEnable" : "OnDisable");
 			}
 		}
 
