@@ -39,19 +39,23 @@ public class MenuTests : GameTest
 		Assert.Equal("GamePlay", Engine.loadedLevel);
 	}
 
-	[Fact]
-	public void LockedGridWithTooFewCoinsAsksBillingAndUnlocksNothingUnpaid()
+	[Theory]
+	[InlineData(1, "gridFourGameBtn", 20, "coins50pkg")]
+	[InlineData(2, "gridFiveGameBtn", 480, "coins150pkg")]
+	[InlineData(2, "gridFiveGameBtn", 400, "coins300pkg")]
+	[InlineData(2, "gridFiveGameBtn", 0, "coins600pkg")]
+	public void LockedGridWithTooFewCoinsAsksBillingForTheDeficitAndUnlocksNothingUnpaid(int swipes, string card, int coins, string product)
 	{
-		UserPrefs.coins = 20;
+		UserPrefs.coins = coins;
 		UserPrefs.Save();
 		Load("MainMenu");
-		SwipeCards(1);
-		Engine.Click("gridFourGameBtn");
+		SwipeCards(swipes);
+		Engine.Click(card);
 
-		Assert.True(Logged("IABAndroid.purchaseProduct coins50pkg: unpaid"));
+		Assert.True(Logged("IABAndroid.purchaseProduct " + product + ": unpaid"));
 		Assert.True(Logged("purchaseFailedEvent"));
-		Assert.False(UserPrefs.gridFourGameLock);
-		Assert.Equal(20, UserPrefs.coins);
+		Assert.False(UserPrefs.gridFourGameLock || UserPrefs.gridFiveGameLock);
+		Assert.Equal(coins, UserPrefs.coins);
 		Assert.Equal("MainMenu", Engine.loadedLevel);
 	}
 
