@@ -27,7 +27,7 @@ namespace UnityEngine
 		static readonly List<Coroutine> routines = new List<Coroutine>();
 		static readonly HashSet<GameObject> doomed = new HashSet<GameObject>();
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
-		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
 		public static void Print(string line)
 		{
@@ -95,7 +95,7 @@ namespace UnityEngine
 				if (invokes.Contains(i) && !i.owner.destroyed && Time.time >= i.next - 1e-5f)
 				{
 					i.next += i.rate;
-					i.owner.GetType().GetMethod(i.method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes).Invoke(i.owner, null);
+					Method(i.owner.GetType(), i.method, 0).Invoke(i.owner, null);
 				}
 			foreach (var c in routines.ToList()) if (c.stepped != frameCount) Step(c);
 			drawing = new();
@@ -151,13 +151,20 @@ namespace UnityEngine
 			Send(b, "Start");
 		}
 
+		/// <summary>The most derived method of that name and parameter count, public or not; cached.</summary>
+		static MethodInfo Method(Type type, string name, int parameters)
+		{
+			var key = (type, name, parameters);
+			if (!methods.TryGetValue(key, out var m))
+				methods[key] = m = type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+					.Where(x => x.Name == name && x.GetParameters().Length == parameters)
+					.OrderByDescending(x => Depth(x.DeclaringType)).FirstOrDefault();
+			return m;
+		}
+
 		internal static void Send(Behaviour b, string message, params object[] args)
 		{
-			var key = (b.GetType(), message);
-			if (!methods.TryGetValue(key, out var m))
-				methods[key] = m = b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-					.Where(x => x.Name == message && x.GetParameters().Length == args.Length)
-					.OrderByDescending(x => Depth(x.DeclaringType)).FirstOrDefault();
+			var m = Method(b.GetType(), message, args.Length);
 			if (m == null) return;
 			try
 			{
@@ -225,20 +232,17 @@ namespace UnityEngine
 
 		static Transform Root(Transform t) => t.parent == null ? t : Root(t.parent);
 
-		static bool Listens(GameObject g) => g.components.OfType<MonoBehaviour>().Any(b =>
-			b.GetType().GetMethod("OnTriggerEnter", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null);
+		static bool Listens(GameObject g) => g.components.OfType<MonoBehaviour>().Any(b => Method(b.GetType(), "OnTriggerEnter", 1) != null);
 
 		static void Triggers()
 		{
-			var all = Colliders();
+			var all = Colliders().Select(c => (c, root: Root(c.transform), box: c.Bounds())).ToList();
 			var now = new HashSet<(Collider, Collider)>();
-			foreach (var a in all.Where(c => Listens(c.gameObject)))
+			foreach (var (a, aroot, (amin, amax)) in all.Where(x => Listens(x.c.gameObject)))
 			{
-				var (amin, amax) = a.Bounds();
-				foreach (var b in all)
+				foreach (var (b, broot, (bmin, bmax)) in all)
 				{
-					if (Root(a.transform) == Root(b.transform)) continue;
-					var (bmin, bmax) = b.Bounds();
+					if (aroot == broot) continue;
 					const float m = 0.01f;
 					if (amin.x + m < bmax.x && bmin.x + m < amax.x && amin.y + m < bmax.y && bmin.y + m < amax.y && amin.z + m < bmax.z && bmin.z + m < amax.z)
 						now.Add((a, b));
