@@ -46,7 +46,7 @@ public static class Program
 	public static Vector2 Point(string p)
 	{
 		var n = p.Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
-		if (p.Split(',').Length == 2 && n.Length == 2) return new Vector2(n[0], n[1]);
+		if (n.Length == 2) return new Vector2(n[0], n[1]);
 		if (n.Length == 3) return Camera.mainCamera.WorldToScreenPoint(new Vector3(n[0], n[1], n[2]));
 		throw new FormatException("not a point: " + p);
 	}
@@ -84,8 +84,8 @@ public static class Program
 			}
 			var shadows = GameObject.Find("shadowMain").transform.Cast<Transform>().Where(t => t.gameObject.active);
 			s.Append($"  shadows: {string.Join(" ", shadows.Select(t => $"({Mathf.Round(t.position.x)},{Mathf.Round(t.position.z)})"))}\n");
-			var piece = Engine.objects.FirstOrDefault(g => g.activeInHierarchy && g.name.EndsWith("(Clone)") && g.transform.GetChildCount() > 0);
-			if (piece != null)
+			var piece = GameObject.Find("Board").GetComponent<BlockInstantiation>().currentShape;
+			if (piece)
 				s.Append($"  piece {piece.name.Replace("(Clone)", "")}: {string.Join(" ", piece.transform.Cast<Transform>().Select(c => Cell(c.position)))}\n");
 		}
 		return s.ToString().TrimEnd();
