@@ -7,14 +7,20 @@ using UnityEngine;
 
 public static class Program
 {
-	public static void Main(string[] args)
+	public static int Main(string[] args)
 	{
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		var dir = Environment.GetEnvironmentVariable("BLOCKS_PREFS_DIR");
 		if (!string.IsNullOrEmpty(dir)) PreviewLabs.PlayerPrefs.Folder = dir;
 		Scenes.Register();
 		UserPrefs.isAmazon = args.Contains("amazon");
-		Engine.Load(args.FirstOrDefault(a => a != "amazon") ?? "MainMenu");
+		var scene = args.FirstOrDefault(a => a != "amazon") ?? "MainMenu";
+		if (scene == "GamePlay" || scene == "Transition")
+		{
+			Console.WriteLine(scene + " is not a first scene: a game starts from the main menu's grid cards.");
+			return 2;
+		}
+		Engine.Load(scene);
 		Engine.Frame();
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine()) != null)
@@ -25,6 +31,7 @@ public static class Program
 			try { Run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries)); }
 			catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException) { Console.WriteLine("? " + e.Message); }
 		}
+		return 0;
 	}
 
 	public static void Run(string[] w)

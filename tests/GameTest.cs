@@ -76,7 +76,7 @@ public abstract class GameTest : IDisposable
 	protected static void DropNow()
 	{
 		Engine.Drag(At("Drop_Button"), new Vector2(100, 60));
-		Engine.RunFrames(60);
+		Engine.RunFrames(45);
 	}
 
 	/// <summary>Stacks cubes under the piece up to layer 6 and drops it: it settles at layer 7, and the game is over.</summary>

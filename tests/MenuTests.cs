@@ -270,4 +270,21 @@ public class MenuTests : GameTest
 		Assert.Equal(330, GameObject.FindWithTag("Heading Bar").guiTexture.pixelInset.y);
 
 	}
+
+	[Fact]
+	public void TheStartOpensNoGameAsItsFirstScene()
+	{
+		var stdout = System.Console.Out;
+		var said = new System.IO.StringWriter();
+		System.Console.SetOut(said);
+		try
+		{
+			foreach (var scene in new[] { "GamePlay", "Transition" })
+				Assert.Equal(2, Program.Main(new[] { scene, "amazon" }));
+		}
+		finally { System.Console.SetOut(stdout); }
+		Assert.Null(Engine.loadedLevel);
+		Assert.Equal(2, said.ToString().Split('\n', System.StringSplitOptions.RemoveEmptyEntries).Length);
+		Assert.Contains("Transition is not a first scene", said.ToString());
+	}
 }

@@ -41,19 +41,24 @@ public class PlayTests : GameTest
 	}
 
 	[Fact]
-	public void ADragOnTheGridMovesThePieceInsideTheGridWithItsShadow()
+	public void ADragFromThePieceOrTheGridMovesItToTheCellWithItsShadowButOneFromASettledCubeDoesNot()
 	{
 		StartGame(3);
-		Engine.Drag(At("Plane"), At("-6,10,-6"));
+		Engine.Drag(At("Plane"), At("2,10,2"));
+		Assert.Equal(new[] { (1, 10, 2), (2, 11, 2) }, Cells());
 
+		Engine.Drag(At("1,10,2"), At("0,10,1"));
 		var cells = Cells();
-		Assert.Contains(cells, c => c.x == 0);
-		Assert.Contains(cells, c => c.z == 0);
-		Assert.All(cells, c => Assert.True(c.x >= 0 && c.z >= 0 && c.x <= 2 && c.z <= 2));
+		Assert.Equal(new[] { (0, 10, 1), (1, 11, 1) }, cells);
 		var shadows = GameObject.Find("shadowMain").transform.Cast<Transform>().Where(t => t.gameObject.active)
 			.Select(t => ((int)Mathf.Round(t.position.x), (int)Mathf.Round(t.position.z))).ToList();
 		Assert.Equal(cells.Select(c => (c.x, c.z)).Distinct().OrderBy(c => c), shadows.OrderBy(c => c));
 		Assert.True(Logged("sound blockRotationClip"));
+
+		Settle(2, 0, 2);
+		Engine.Drag(At("2,0,2"), At("2,10,2"));
+		Assert.Equal(cells, Cells());
+		Assert.True(Logged("collide to plane"));
 	}
 
 	[Fact]

@@ -118,11 +118,12 @@ namespace UnityEngine
 		// ---- host input ----
 		public static void Tap(Vector2 p) { Input.Down(p); Frame(); Input.Up(p); Frame(); }
 
-		/// <summary>Touch down at a, move to b over 10 frames, release.</summary>
+		/// <summary>Touch down at a, move to b over 10 frames, rest there half a second, release.</summary>
 		public static void Drag(Vector2 a, Vector2 b)
 		{
 			Input.Down(a); Frame();
 			for (int i = 1; i <= 10; i++) { Input.Move(a + (b - a) * (i / 10f)); Frame(); }
+			Wait(0.5f);
 			Input.Up(b); Frame();
 		}
 
