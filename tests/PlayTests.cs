@@ -41,7 +41,7 @@ public class PlayTests : GameTest
 	}
 
 	[Fact]
-	public void ADragFromThePieceOrTheGridMovesItToTheCellWithItsShadowButOneFromASettledCubeDoesNot()
+	public void ADragFromThePieceOrTheGridMovesItToTheCellInsideTheGridWithItsShadowButOneFromASettledCubeDoesNot()
 	{
 		StartGame(3);
 		Engine.Drag(At("Plane"), At("2,10,2"));
@@ -59,6 +59,9 @@ public class PlayTests : GameTest
 		Engine.Drag(At("2,0,2"), At("2,10,2"));
 		Assert.Equal(cells, Cells());
 		Assert.True(Logged("collide to plane"));
+
+		Engine.Drag(At("0,10,1"), At("-6,10,-6"));
+		Assert.Equal(new[] { (0, 10, 0), (1, 11, 0) }, Cells());
 	}
 
 	[Fact]
