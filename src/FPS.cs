@@ -25,6 +25,7 @@ public class FPS : MonoBehaviour
 		{
 			MonoBehaviour.print("FramesPerSecond needs a GUIText component!");
 			enabled = false;
+			CancelInvoke("UpdateFPS");
 		}
 		else
 		{

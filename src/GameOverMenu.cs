@@ -254,7 +254,7 @@ public class GameOverMenu : MonoBehaviour
 		if (music.audio.isPlaying)
 			music.audio.Stop();
 		if (!(UserPrefs.isRevive))
-			InvokeRepeating("countManager", 0, 0.125f);
+			countManager();
 	}
 	public virtual void countManager()
 	{

@@ -7,7 +7,7 @@ using UnityEngine;
 [Serializable]
 public class Test : MonoBehaviour
 {
-    public int rotation;
+    public float rotation;
 
     public bool check;
 
@@ -20,9 +20,7 @@ public class Test : MonoBehaviour
     {
         if (check)
         {
-            // Casting to int drops the fractional part on each frame. Because of that, the count
-            // lags the real angle turned.
-            rotation = (int)(rotation + Time.deltaTime * 60.5f);
+            rotation = rotation + Time.deltaTime * 60.5f;
             if (rotation < 90) transform.Rotate(0, Time.deltaTime * 60.5f, 0); else
             {
                 check = false;

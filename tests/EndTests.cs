@@ -79,6 +79,7 @@ public class EndTests : GameTest
 		EndGame();
 		Engine.Frame();
 		Engine.Click("reviveButton");
+		float bar = Menu.reviveCounter;
 
 		Assert.Equal(40, UserPrefs.coins);
 		Assert.False(BlockInstantiation.gameOver);
@@ -96,6 +97,7 @@ public class EndTests : GameTest
 		Assert.All(Cells(), c => Assert.True(c.y >= 9));
 		DropNow();
 		Assert.False(BlockInstantiation.gameOver);
+		Assert.Equal(bar, Menu.reviveCounter);
 	}
 
 	[Fact]

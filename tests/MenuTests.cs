@@ -252,6 +252,13 @@ public class MenuTests : GameTest
 		Engine.Click("Rotate Y");
 		Engine.Wait(2);
 		Assert.InRange(GameObject.Find("Test").transform.eulerAngles.y, 85, 95);
+		// At 120 frames a second each frame turns it by less than one degree; it still stops near 90.
+		Load("Test");
+		Time.timeScale = 0.25f;
+		Engine.Click("Rotate Y");
+		Engine.Wait(8);
+		Assert.InRange(GameObject.Find("Test").transform.eulerAngles.y, 85, 95);
+		Time.timeScale = 1;
 
 		Load("ResultMenuGUI");
 		Engine.Click("menuBtn");
