@@ -1,8 +1,6 @@
 using System;
-using Boo.Lang.Runtime;
 using PlayHaven;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class CoinsPkgMenu : MonoBehaviour
@@ -46,7 +44,7 @@ public class CoinsPkgMenu : MonoBehaviour
 	{
 		Purchase purchase = new Purchase();
 		purchase.productIdentifier = productId;
-		purchase.receipt = (string)RuntimeServices.op_Addition("Purchased 1 item of id ", productId);
+		purchase.receipt = "Purchased 1 item of id " + productId;
 		purchase.quantity = 1;
 		PlayHavenManager.instance.ProductPurchaseTrackingRequest(purchase, PurchaseResolution.Buy);
 	}
@@ -97,17 +95,17 @@ public class CoinsPkgMenu : MonoBehaviour
 
 	public virtual void purchaseSuccessful(string productIdentifier)
 	{
-		Debug.Log(RuntimeServices.op_Addition("purchased product: ", productIdentifier));
+		Debug.Log("purchased product: " + productIdentifier);
 	}
 
 	public virtual void purchaseFailed(string error)
 	{
-		Debug.Log(RuntimeServices.op_Addition("purchaseFailed: ", error));
+		Debug.Log("purchaseFailed: " + error);
 	}
 
 	public virtual void purchaseCancelled(string error)
 	{
-		Debug.Log(RuntimeServices.op_Addition("purchaseCancelled: ", error));
+		Debug.Log("purchaseCancelled: " + error);
 	}
 
 	public virtual void itemDataRequestFailedEvent()
@@ -117,12 +115,12 @@ public class CoinsPkgMenu : MonoBehaviour
 
 	public virtual void purchaseFailedEvent(string reason)
 	{
-		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("-----------purchaseFailedEvent: ", reason), "-----"));
+		Debug.Log("-----------purchaseFailedEvent: " + reason + "-----");
 	}
 
 	public virtual void purchaseSuccessfulEvent(AmazonReceipt receipt)
 	{
-		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("-----------purchaseSuccessfulEvent: ", receipt.sku), "-----"));
+		Debug.Log("-----------purchaseSuccessfulEvent: " + receipt.sku + "-----");
 		if (receipt.sku == "coins50pkg")
 		{
 			UserPrefs.coins += 50;
@@ -157,27 +155,27 @@ public class CoinsPkgMenu : MonoBehaviour
 
 	public virtual void onSdkAvailableEvent(bool isTestMode)
 	{
-		Debug.Log(RuntimeServices.op_Addition("-----------onSdkAvailableEvent. isTestMode: ", isTestMode));
+		Debug.Log("-----------onSdkAvailableEvent. isTestMode: " + isTestMode);
 	}
 
 	public virtual void onGetUserIdResponseEvent(string userId)
 	{
-		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("-----------onGetUserIdResponseEvent: ", userId), "-----"));
+		Debug.Log("-----------onGetUserIdResponseEvent: " + userId + "-----");
 	}
 
 	public virtual void billingSupportedEvent(bool isSupported)
 	{
-		Debug.Log(RuntimeServices.op_Addition("billingSupportedEvent: ", isSupported));
+		Debug.Log("billingSupportedEvent: " + isSupported);
 	}
 
 	public virtual void purchaseSignatureVerifiedEvent(string signedData, string signature)
 	{
-		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("purchaseSignatureVerifiedEvent. signedData: ", signedData), ", signature: "), signature));
+		Debug.Log("purchaseSignatureVerifiedEvent. signedData: " + signedData + ", signature: " + signature);
 	}
 
 	public virtual void purchaseSucceededEvent(string productId)
 	{
-		Debug.Log(RuntimeServices.op_Addition("purchaseSucceededEvent: ", productId));
+		Debug.Log("purchaseSucceededEvent: " + productId);
 		if (productId == "coins50pkg")
 		{
 			UserPrefs.coins += 50;
@@ -211,7 +209,7 @@ public class CoinsPkgMenu : MonoBehaviour
 		}
 		else
 		{
-			length = Extensions.get_length(productId);
+			length = productId.Length;
 			words = productId.Substring(5, length - 5);
 			amount = int.Parse(words);
 			UserPrefs.coins += amount;
@@ -223,12 +221,12 @@ public class CoinsPkgMenu : MonoBehaviour
 
 	public virtual void purchaseCancelledEvent(string productId)
 	{
-		Debug.Log(RuntimeServices.op_Addition("purchaseCancelledEvent: ", productId));
+		Debug.Log("purchaseCancelledEvent: " + productId);
 	}
 
 	public virtual void purchaseRefundedEvent(string productId)
 	{
-		Debug.Log(RuntimeServices.op_Addition("purchaseRefundedEvent: ", productId));
+		Debug.Log("purchaseRefundedEvent: " + productId);
 	}
 
 	public virtual void transactionsRestoredEvent()
@@ -238,7 +236,7 @@ public class CoinsPkgMenu : MonoBehaviour
 
 	public virtual void transactionRestoreFailedEvent(string error)
 	{
-		Debug.Log(RuntimeServices.op_Addition("transactionRestoreFailedEvent: ", error));
+		Debug.Log("transactionRestoreFailedEvent: " + error);
 	}
 
 	public virtual void OnGUI()

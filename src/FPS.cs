@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -40,7 +39,7 @@ public class FPS : MonoBehaviour
 		frames++;
 		if (!(timeleft > 0f))
 		{
-			guiText.text = RuntimeServices.op_Addition("FPS = ", (accum / (float)frames).ToString("f2"));
+			guiText.text = "FPS = " + (accum / (float)frames).ToString("f2");
 			timeleft = updateInterval;
 			accum = 0f;
 			frames = 0;

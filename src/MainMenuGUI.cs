@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 
 
 [Serializable]
@@ -89,7 +87,7 @@ public class MainMenuGUI : MonoBehaviour
 		//creates an plahaven Purchase item to record IAP level metrics
 		PlayHaven.Purchase purchase = new PlayHaven.Purchase();
 		purchase.productIdentifier = productId;
-		purchase.receipt = RuntimeServices.op_Addition("Purchased 1 item of id ", productId);
+		purchase.receipt = "Purchased 1 item of id " + productId;
 		purchase.quantity = 1;
 		//tracks product id and receipt purchased.
 		PlayHaven.PlayHavenManager.instance.ProductPurchaseTrackingRequest(purchase, PlayHaven.PurchaseResolution.Buy);
@@ -137,17 +135,17 @@ public class MainMenuGUI : MonoBehaviour
 	
 	public virtual void  purchaseSuccessful(string productIdentifier)
 	{
-		Debug.Log(RuntimeServices.op_Addition("purchased product: ", productIdentifier));
+		Debug.Log("purchased product: " + productIdentifier);
 	}
 	
 	public virtual void  purchaseFailed(string error)
 	{
-		Debug.Log(RuntimeServices.op_Addition("purchaseFailed: ", error));
+		Debug.Log("purchaseFailed: " + error);
 	}
 	
 	public virtual void  purchaseCancelled(string error)
 	{
-		Debug.Log(RuntimeServices.op_Addition("purchaseCancelled: ", error));
+		Debug.Log("purchaseCancelled: " + error);
 	}
 	
 	public virtual void  itemDataRequestFailedEvent()
@@ -157,12 +155,12 @@ public class MainMenuGUI : MonoBehaviour
 	
 	public virtual void  purchaseFailedEvent(string reason)
 	{
-		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("-----------purchaseFailedEvent: ", reason), "-----"));
+		Debug.Log("-----------purchaseFailedEvent: " + reason + "-----");
 	}
 	
 	public virtual void  purchaseSuccessfulEvent(AmazonReceipt receipt)
 	{
-		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("-----------purchaseSuccessfulEvent: ", receipt.sku), "-----"));
+		Debug.Log("-----------purchaseSuccessfulEvent: " + receipt.sku + "-----");
 		if ((receipt.sku == "coins50pkg") == true)
 		{
 			UserPrefs.coins += 50;
@@ -209,27 +207,27 @@ public class MainMenuGUI : MonoBehaviour
 	
 	public virtual void  onSdkAvailableEvent(bool isTestMode)
 	{
-		Debug.Log(RuntimeServices.op_Addition("-----------onSdkAvailableEvent. isTestMode: ", isTestMode));
+		Debug.Log("-----------onSdkAvailableEvent. isTestMode: " + isTestMode);
 	}
 	
 	public virtual void  onGetUserIdResponseEvent(string userId)
 	{
-		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("-----------onGetUserIdResponseEvent: ", userId), "-----"));
+		Debug.Log("-----------onGetUserIdResponseEvent: " + userId + "-----");
 	}
 	
 	public virtual void  billingSupportedEvent(bool isSupported)
 	{
-		Debug.Log(RuntimeServices.op_Addition("billingSupportedEvent: ", isSupported));
+		Debug.Log("billingSupportedEvent: " + isSupported);
 	}
 	
 	public virtual void  purchaseSignatureVerifiedEvent(string signedData, string signature)
 	{
-		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("purchaseSignatureVerifiedEvent. signedData: ", signedData), ", signature: "), signature));
+		Debug.Log("purchaseSignatureVerifiedEvent. signedData: " + signedData + ", signature: " + signature);
 	}
 	
 	public virtual void  purchaseSucceededEvent(string productId)
 	{
-		Debug.Log(RuntimeServices.op_Addition("purchaseSucceededEvent: ", productId));
+		Debug.Log("purchaseSucceededEvent: " + productId);
 		if ((productId == "coins50pkg") == true)
 		{
 			UserPrefs.coins += 50;
@@ -290,12 +288,12 @@ public class MainMenuGUI : MonoBehaviour
 	
 	public virtual void  purchaseCancelledEvent(string productId)
 	{
-		Debug.Log(RuntimeServices.op_Addition("purchaseCancelledEvent: ", productId));
+		Debug.Log("purchaseCancelledEvent: " + productId);
 	}
 	
 	public virtual void  purchaseRefundedEvent(string productId)
 	{
-		Debug.Log(RuntimeServices.op_Addition("purchaseRefundedEvent: ", productId));
+		Debug.Log("purchaseRefundedEvent: " + productId);
 	}
 	
 	public virtual void  transactionsRestoredEvent()
@@ -305,7 +303,7 @@ public class MainMenuGUI : MonoBehaviour
 	
 	public virtual void  transactionRestoreFailedEvent(string error)
 	{
-		Debug.Log(RuntimeServices.op_Addition("transactionRestoreFailedEvent: ", error));
+		Debug.Log("transactionRestoreFailedEvent: " + error);
 	}
 	
 	public virtual IEnumerator delayforPlayHaven()
@@ -528,12 +526,12 @@ public class MainMenuGUI : MonoBehaviour
 		
 		if (!UserPrefs.isAmazon)
 		{
-			IABAndroid.purchaseProduct(RuntimeServices.op_Addition(RuntimeServices.op_Addition("coins", productToBuy), "pkg"));
+			IABAndroid.purchaseProduct("coins" + productToBuy + "pkg");
 		}
 		else if (UserPrefs.isAmazon == true)
 		{
 			AmazonIAP.initiateItemDataRequest(null);
-			AmazonIAP.initiatePurchaseRequest(RuntimeServices.op_Addition(RuntimeServices.op_Addition("coins", productToBuy), "pkg"));
+			AmazonIAP.initiatePurchaseRequest("coins" + productToBuy + "pkg");
 		}
 	}
 	
