@@ -52,22 +52,21 @@ public class GameOverMenu : MonoBehaviour
 	public BlockInstantiation blockInstantiation;
 	public virtual void Start()
 	{
-		bool isReviewEnabled = true;
 		PlayHaven.PlayHavenManager.instance.ContentRequest("level_failed");
 		UserPrefs.countForReview++;
-		if (UnityEngine.Screen.height < 800)
+		if (Screen.height < 800)
 			font.font = font1;
-		else if (UnityEngine.Screen.height >= 800 && UnityEngine.Screen.height < 1024)
+		else if (Screen.height >= 800 && Screen.height < 1024)
 			font.font = font2;
-		else if (UnityEngine.Screen.height >= 1024)
+		else if (Screen.height >= 1024)
 			font.font = font3;
-		if (UnityEngine.Screen.width > 640)
+		if (Screen.width > 640)
 			factor = 0.01f;
 		music = GameObject.FindGameObjectWithTag("BgMusic");
 		submitted = false;
-		if (UserPrefs.isAmazon == isReviewEnabled)
+		if (UserPrefs.isAmazon)
 		{
-			if (UserPrefs.firstLaunch == isReviewEnabled)
+			if (UserPrefs.firstLaunch)
 			{
 				GameCircle.init(false);
 				UserPrefs.firstLaunch = false;
@@ -79,14 +78,14 @@ public class GameOverMenu : MonoBehaviour
 			UserPrefs.swarmFirstLaunch = true;
 			UserPrefs.Save();
 		}
-		yesBtnAFC.margin.top = UnityEngine.Screen.height / 80;
-		yesBtnAFC.margin.bottom = UnityEngine.Screen.height / 40;
+		yesBtnAFC.margin.top = Screen.height / 80;
+		yesBtnAFC.margin.bottom = Screen.height / 40;
 	}
 	public virtual void playHavenIAPTracker(string productId)
 	{
 		PlayHaven.Purchase purchase = new PlayHaven.Purchase();
 		purchase.productIdentifier = productId;
-		purchase.receipt = (("Purchased 1 item of id " + productId));
+		purchase.receipt = "Purchased 1 item of id " + productId;
 		purchase.quantity = 1;
 		PlayHaven.PlayHavenManager.instance.ProductPurchaseTrackingRequest(purchase, PlayHaven.PurchaseResolution.Buy);
 	}
@@ -126,15 +125,15 @@ public class GameOverMenu : MonoBehaviour
 	}
 	public virtual void purchaseSuccessful(string productIdentifier)
 	{
-		Debug.Log(("purchased product: " + productIdentifier));
+		Debug.Log("purchased product: " + productIdentifier);
 	}
 	public virtual void purchaseFailed(string error)
 	{
-		Debug.Log(("purchaseFailed: " + error));
+		Debug.Log("purchaseFailed: " + error);
 	}
 	public virtual void purchaseCancelled(string error)
 	{
-		Debug.Log(("purchaseCancelled: " + error));
+		Debug.Log("purchaseCancelled: " + error);
 	}
 	public virtual void itemDataRequestFailedEvent()
 	{
@@ -142,11 +141,11 @@ public class GameOverMenu : MonoBehaviour
 	}
 	public virtual void purchaseFailedEvent(string reason)
 	{
-		Debug.Log((("-----------purchaseFailedEvent: " + reason) + "-----"));
+		Debug.Log("-----------purchaseFailedEvent: " + reason + "-----");
 	}
 	public virtual void purchaseSuccessfulEvent(AmazonReceipt receipt)
 	{
-		Debug.Log((("-----------purchaseSuccessfulEvent: " + receipt.sku) + "-----"));
+		Debug.Log("-----------purchaseSuccessfulEvent: " + receipt.sku + "-----");
 		if (receipt.sku == "coins50pkg")
 		{
 			UserPrefs.coins += 50;
@@ -182,23 +181,23 @@ public class GameOverMenu : MonoBehaviour
 	}
 	public virtual void onSdkAvailableEvent(bool isTestMode)
 	{
-		Debug.Log(("-----------onSdkAvailableEvent. isTestMode: " + isTestMode));
+		Debug.Log("-----------onSdkAvailableEvent. isTestMode: " + isTestMode);
 	}
 	public virtual void onGetUserIdResponseEvent(string userId)
 	{
-		Debug.Log((("-----------onGetUserIdResponseEvent: " + userId) + "-----"));
+		Debug.Log("-----------onGetUserIdResponseEvent: " + userId + "-----");
 	}
 	public virtual void billingSupportedEvent(bool isSupported)
 	{
-		Debug.Log(("billingSupportedEvent: " + isSupported));
+		Debug.Log("billingSupportedEvent: " + isSupported);
 	}
 	public virtual void purchaseSignatureVerifiedEvent(string signedData, string signature)
 	{
-		Debug.Log(((("purchaseSignatureVerifiedEvent. signedData: " + signedData) + ", signature: ") + signature));
+		Debug.Log("purchaseSignatureVerifiedEvent. signedData: " + signedData + ", signature: " + signature);
 	}
 	public virtual void purchaseSucceededEvent(string productId)
 	{
-		Debug.Log(("purchaseSucceededEvent: " + productId));
+		Debug.Log("purchaseSucceededEvent: " + productId);
 		if (productId == "coins50pkg")
 		{
 			UserPrefs.coins += 50;
@@ -230,11 +229,11 @@ public class GameOverMenu : MonoBehaviour
 	}
 	public virtual void purchaseCancelledEvent(string productId)
 	{
-		Debug.Log(("purchaseCancelledEvent: " + productId));
+		Debug.Log("purchaseCancelledEvent: " + productId);
 	}
 	public virtual void purchaseRefundedEvent(string productId)
 	{
-		Debug.Log(("purchaseRefundedEvent: " + productId));
+		Debug.Log("purchaseRefundedEvent: " + productId);
 	}
 	public virtual void transactionsRestoredEvent()
 	{
@@ -242,7 +241,7 @@ public class GameOverMenu : MonoBehaviour
 	}
 	public virtual void transactionRestoreFailedEvent(string error)
 	{
-		Debug.Log(("transactionRestoreFailedEvent: " + error));
+		Debug.Log("transactionRestoreFailedEvent: " + error);
 	}
 	public virtual void Update()
 	{
@@ -253,7 +252,7 @@ public class GameOverMenu : MonoBehaviour
 		}
 		if (music.audio.isPlaying)
 			music.audio.Stop();
-		if (!(UserPrefs.isRevive))
+		if (!UserPrefs.isRevive)
 			countManager();
 	}
 	public virtual void countManager()
@@ -267,33 +266,32 @@ public class GameOverMenu : MonoBehaviour
 	}
 	public virtual void OnGUI()
 	{
-		bool isReviewEnabled = true;
-		if (!(UserPrefs.isRevive))
+		if (!UserPrefs.isRevive)
 		{
-			GUILayout.BeginArea(new Rect(0, UnityEngine.Screen.height / 6, UnityEngine.Screen.width, UnityEngine.Screen.height * 2 / 3), reviveBg);
+			GUILayout.BeginArea(new Rect(0, Screen.height / 6, Screen.width, Screen.height * 2 / 3), reviveBg);
 			GUILayout.BeginVertical();
-			GUILayout.Space(UnityEngine.Screen.height / 12);
+			GUILayout.Space(Screen.height / 12);
 			GUILayout.FlexibleSpace();
 			GUILayout.BeginHorizontal();
-			GUILayout.Space(UnityEngine.Screen.width / 3.10f);
-			GUILayout.Label("", timerBar, GUILayout.Width(reviveCounter * (UnityEngine.Screen.width / 28.23f)), GUILayout.Height(UnityEngine.Screen.height / 40));
+			GUILayout.Space(Screen.width / 3.10f);
+			GUILayout.Label("", timerBar, GUILayout.Width(reviveCounter * (Screen.width / 28.23f)), GUILayout.Height(Screen.height / 40));
 			GUILayout.EndHorizontal();
 			GUILayout.FlexibleSpace();
 			GUILayout.BeginHorizontal();
 			GUILayout.FlexibleSpace();
-			GUILayout.Label("", coins, GUILayout.Width(UnityEngine.Screen.width * 0.1645f), GUILayout.Height(UnityEngine.Screen.height * 0.07875f));
-			GUILayout.FlexibleSpace();
-			GUILayout.EndHorizontal();
-			GUILayout.FlexibleSpace();
-			GUILayout.BeginHorizontal();
-			GUILayout.FlexibleSpace();
-			GUILayout.Label("", tenCoins, GUILayout.Width(UnityEngine.Screen.width * 0.665f), GUILayout.Height(UnityEngine.Screen.height * 0.0775f));
+			GUILayout.Label("", coins, GUILayout.Width(Screen.width * 0.1645f), GUILayout.Height(Screen.height * 0.07875f));
 			GUILayout.FlexibleSpace();
 			GUILayout.EndHorizontal();
 			GUILayout.FlexibleSpace();
 			GUILayout.BeginHorizontal();
 			GUILayout.FlexibleSpace();
-			if (GUILayout.Button("", reviveButton, GUILayout.Width(UnityEngine.Screen.width * 0.625f), GUILayout.Height(UnityEngine.Screen.height * 0.0875f)))
+			GUILayout.Label("", tenCoins, GUILayout.Width(Screen.width * 0.665f), GUILayout.Height(Screen.height * 0.0775f));
+			GUILayout.FlexibleSpace();
+			GUILayout.EndHorizontal();
+			GUILayout.FlexibleSpace();
+			GUILayout.BeginHorizontal();
+			GUILayout.FlexibleSpace();
+			if (GUILayout.Button("", reviveButton, GUILayout.Width(Screen.width * 0.625f), GUILayout.Height(Screen.height * 0.0875f)))
 			{
 				if (UserPrefs.coins >= 10)
 					reviveGame();
@@ -308,33 +306,33 @@ public class GameOverMenu : MonoBehaviour
 			GUILayout.FlexibleSpace();
 			GUILayout.BeginHorizontal();
 			GUILayout.FlexibleSpace();
-			if (GUILayout.Button("", skipButton, GUILayout.Width(UnityEngine.Screen.width * 0.329f), GUILayout.Height(UnityEngine.Screen.height * 0.04f)))
+			if (GUILayout.Button("", skipButton, GUILayout.Width(Screen.width * 0.329f), GUILayout.Height(Screen.height * 0.04f)))
 				reviveCounter = 0;
 			GUILayout.FlexibleSpace();
 			GUILayout.EndHorizontal();
 			GUILayout.FlexibleSpace();
-			GUILayout.Space(UnityEngine.Screen.height / 12);
+			GUILayout.Space(Screen.height / 12);
 			GUILayout.EndVertical();
 			GUILayout.EndArea();
 		}
-		else if (askForCoins == isReviewEnabled)
+		else if (askForCoins)
 		{
-			GUILayout.BeginArea(new Rect(0, UnityEngine.Screen.height / 4, UnityEngine.Screen.width, UnityEngine.Screen.height / 2), dialogueBg);
+			GUILayout.BeginArea(new Rect(0, Screen.height / 4, Screen.width, Screen.height / 2), dialogueBg);
 			GUILayout.BeginVertical();
 			GUILayout.FlexibleSpace();
 			GUILayout.BeginHorizontal();
 			GUILayout.FlexibleSpace();
-			GUILayout.Label("", headingAFC, GUILayout.Width(UnityEngine.Screen.width / 1.54f), GUILayout.Height(UnityEngine.Screen.height / 9.41f));
+			GUILayout.Label("", headingAFC, GUILayout.Width(Screen.width / 1.54f), GUILayout.Height(Screen.height / 9.41f));
 			GUILayout.FlexibleSpace();
 			GUILayout.EndHorizontal();
 			GUILayout.BeginHorizontal();
 			GUILayout.FlexibleSpace();
-			GUILayout.Label("", questionAFC, GUILayout.Width(UnityEngine.Screen.width / 1.91f), GUILayout.Height(UnityEngine.Screen.height / 21.05f));
+			GUILayout.Label("", questionAFC, GUILayout.Width(Screen.width / 1.91f), GUILayout.Height(Screen.height / 21.05f));
 			GUILayout.FlexibleSpace();
 			GUILayout.EndHorizontal();
 			GUILayout.BeginHorizontal();
 			GUILayout.FlexibleSpace();
-			if (GUILayout.Button("", yesBtnAFC, GUILayout.Width(UnityEngine.Screen.width * 0.2375f), GUILayout.Height(UnityEngine.Screen.height * 0.07125f)))
+			if (GUILayout.Button("", yesBtnAFC, GUILayout.Width(Screen.width * 0.2375f), GUILayout.Height(Screen.height * 0.07125f)))
 			{
 				showCoinPackages = true;
 				askForCoins = false;
@@ -343,7 +341,7 @@ public class GameOverMenu : MonoBehaviour
 			GUILayout.EndHorizontal();
 			GUILayout.BeginHorizontal();
 			GUILayout.FlexibleSpace();
-			if (GUILayout.Button("", skipBtnAFC, GUILayout.Width(UnityEngine.Screen.width / 6.575f), GUILayout.Height(UnityEngine.Screen.height / 23.43f)))
+			if (GUILayout.Button("", skipBtnAFC, GUILayout.Width(Screen.width / 6.575f), GUILayout.Height(Screen.height / 23.43f)))
 				askForCoins = false;
 			GUILayout.FlexibleSpace();
 			GUILayout.EndHorizontal();
@@ -351,57 +349,57 @@ public class GameOverMenu : MonoBehaviour
 			GUILayout.EndVertical();
 			GUILayout.EndArea();
 		}
-		else if (showCoinPackages == isReviewEnabled)
+		else if (showCoinPackages)
 		{
-			GUILayout.BeginArea(new Rect(0, UnityEngine.Screen.height / 8, UnityEngine.Screen.width, UnityEngine.Screen.height * 6 / 8), pkgBg);
+			GUILayout.BeginArea(new Rect(0, Screen.height / 8, Screen.width, Screen.height * 6 / 8), pkgBg);
 			GUILayout.BeginHorizontal();
 			GUILayout.FlexibleSpace();
 			GUILayout.BeginVertical();
 			GUILayout.FlexibleSpace();
-			if (GUILayout.Button("", pkg4Button, GUILayout.Width(UnityEngine.Screen.width / 1.5f), GUILayout.Height((UnityEngine.Screen.height / 1.05f) / 7.55f)))
+			if (GUILayout.Button("", pkg4Button, GUILayout.Width(Screen.width / 1.5f), GUILayout.Height((Screen.height / 1.05f) / 7.55f)))
 			{
-				if (!(UserPrefs.isAmazon))
+				if (!UserPrefs.isAmazon)
 					IABAndroid.purchaseProduct("coins600pkg");
-				else if (UserPrefs.isAmazon == isReviewEnabled)
+				else if (UserPrefs.isAmazon)
 				{
 					AmazonIAP.initiateItemDataRequest(null);
 					AmazonIAP.initiatePurchaseRequest("coins600pkg");
 				}
 			}
 			GUILayout.Space(5);
-			GUILayout.Label("", separateLine, GUILayout.Width(UnityEngine.Screen.width / 1.5f), GUILayout.Height(2));
+			GUILayout.Label("", separateLine, GUILayout.Width(Screen.width / 1.5f), GUILayout.Height(2));
 			GUILayout.Space(5);
-			if (GUILayout.Button("", pkg3Button, GUILayout.Width(UnityEngine.Screen.width / 1.5f), GUILayout.Height((UnityEngine.Screen.height / 1.05f) / 7.55f)))
+			if (GUILayout.Button("", pkg3Button, GUILayout.Width(Screen.width / 1.5f), GUILayout.Height((Screen.height / 1.05f) / 7.55f)))
 			{
-				if (!(UserPrefs.isAmazon))
+				if (!UserPrefs.isAmazon)
 					IABAndroid.purchaseProduct("coins300pkg");
-				else if (UserPrefs.isAmazon == isReviewEnabled)
+				else if (UserPrefs.isAmazon)
 				{
 					AmazonIAP.initiateItemDataRequest(null);
 					AmazonIAP.initiatePurchaseRequest("coins300pkg");
 				}
 			}
 			GUILayout.Space(5);
-			GUILayout.Label("", separateLine, GUILayout.Width(UnityEngine.Screen.width / 1.5f), GUILayout.Height(2));
+			GUILayout.Label("", separateLine, GUILayout.Width(Screen.width / 1.5f), GUILayout.Height(2));
 			GUILayout.Space(5);
-			if (GUILayout.Button("", pkg2Button, GUILayout.Width(UnityEngine.Screen.width / 1.5f), GUILayout.Height((UnityEngine.Screen.height / 1.05f) / 7.55f)))
+			if (GUILayout.Button("", pkg2Button, GUILayout.Width(Screen.width / 1.5f), GUILayout.Height((Screen.height / 1.05f) / 7.55f)))
 			{
-				if (!(UserPrefs.isAmazon))
+				if (!UserPrefs.isAmazon)
 					IABAndroid.purchaseProduct("coins150pkg");
-				else if (UserPrefs.isAmazon == isReviewEnabled)
+				else if (UserPrefs.isAmazon)
 				{
 					AmazonIAP.initiateItemDataRequest(null);
 					AmazonIAP.initiatePurchaseRequest("coins150pkg");
 				}
 			}
 			GUILayout.Space(5);
-			GUILayout.Label("", separateLine, GUILayout.Width(UnityEngine.Screen.width / 1.5f), GUILayout.Height(2));
+			GUILayout.Label("", separateLine, GUILayout.Width(Screen.width / 1.5f), GUILayout.Height(2));
 			GUILayout.Space(5);
-			if (GUILayout.Button("", pkg1Button, GUILayout.Width(UnityEngine.Screen.width / 1.5f), GUILayout.Height((UnityEngine.Screen.height / 1.05f) / 7.55f)))
+			if (GUILayout.Button("", pkg1Button, GUILayout.Width(Screen.width / 1.5f), GUILayout.Height((Screen.height / 1.05f) / 7.55f)))
 			{
-				if (!(UserPrefs.isAmazon))
+				if (!UserPrefs.isAmazon)
 					IABAndroid.purchaseProduct("coins50pkg");
-				else if (UserPrefs.isAmazon == isReviewEnabled)
+				else if (UserPrefs.isAmazon)
 				{
 					AmazonIAP.initiateItemDataRequest(null);
 					AmazonIAP.initiatePurchaseRequest("coins50pkg");
@@ -412,38 +410,38 @@ public class GameOverMenu : MonoBehaviour
 			GUILayout.FlexibleSpace();
 			GUILayout.EndHorizontal();
 			GUILayout.EndArea();
-			GUILayout.BeginArea(new Rect(0, UnityEngine.Screen.height / 1.15f, UnityEngine.Screen.width, UnityEngine.Screen.height - (UnityEngine.Screen.height / 1.15f)));
+			GUILayout.BeginArea(new Rect(0, Screen.height / 1.15f, Screen.width, Screen.height - (Screen.height / 1.15f)));
 			GUILayout.BeginHorizontal();
 			GUILayout.FlexibleSpace();
-			if (GUILayout.Button("", backBtn, GUILayout.Width(UnityEngine.Screen.width / 5), GUILayout.Height(UnityEngine.Screen.height / 9.52f)))
+			if (GUILayout.Button("", backBtn, GUILayout.Width(Screen.width / 5), GUILayout.Height(Screen.height / 9.52f)))
 				showCoinPackages = false;
 			GUILayout.FlexibleSpace();
 			GUILayout.EndHorizontal();
 			GUILayout.EndArea();
 		}
-		else if (!(UserPrefs.isReview) && UserPrefs.countForReview == 2)
+		else if (!UserPrefs.isReview && UserPrefs.countForReview == 2)
 		{
-			GUILayout.BeginArea(new Rect(0, UnityEngine.Screen.height / 6, UnityEngine.Screen.width, UnityEngine.Screen.height * 2 / 3), reviewBg);
+			GUILayout.BeginArea(new Rect(0, Screen.height / 6, Screen.width, Screen.height * 2 / 3), reviewBg);
 			GUILayout.BeginVertical();
-			GUILayout.Space(UnityEngine.Screen.height / 12);
+			GUILayout.Space(Screen.height / 12);
 			GUILayout.FlexibleSpace();
 			GUILayout.BeginHorizontal();
 			GUILayout.FlexibleSpace();
-			GUILayout.Label("", upperText, GUILayout.Width(UnityEngine.Screen.width * 0.4291f), GUILayout.Height(UnityEngine.Screen.height * 0.08625f));
+			GUILayout.Label("", upperText, GUILayout.Width(Screen.width * 0.4291f), GUILayout.Height(Screen.height * 0.08625f));
 			GUILayout.FlexibleSpace();
 			GUILayout.EndHorizontal();
 			GUILayout.FlexibleSpace();
 			GUILayout.BeginHorizontal();
 			GUILayout.FlexibleSpace();
-			GUILayout.Label("", middleText, GUILayout.Width(UnityEngine.Screen.width * 0.55625f), GUILayout.Height(UnityEngine.Screen.height * 0.1475f));
+			GUILayout.Label("", middleText, GUILayout.Width(Screen.width * 0.55625f), GUILayout.Height(Screen.height * 0.1475f));
 			GUILayout.FlexibleSpace();
 			GUILayout.EndHorizontal();
 			GUILayout.FlexibleSpace();
 			GUILayout.BeginHorizontal();
 			GUILayout.FlexibleSpace();
-			if (GUILayout.Button("", reviewButton, GUILayout.Width(UnityEngine.Screen.width * 0.50208f), GUILayout.Height(UnityEngine.Screen.height * 0.0825f)))
+			if (GUILayout.Button("", reviewButton, GUILayout.Width(Screen.width * 0.50208f), GUILayout.Height(Screen.height * 0.0825f)))
 			{
-				if (!(UserPrefs.isAmazon))
+				if (!UserPrefs.isAmazon)
 					Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.breaking.blocks");
 				else
 					Application.OpenURL("https://www.amazon.com/gp/mas/dl/android/com.example.breaking.blocks");
@@ -455,7 +453,7 @@ public class GameOverMenu : MonoBehaviour
 			GUILayout.FlexibleSpace();
 			GUILayout.BeginHorizontal();
 			GUILayout.FlexibleSpace();
-			if (GUILayout.Button("", thanksButton, GUILayout.Width(UnityEngine.Screen.width * 0.30625f), GUILayout.Height(UnityEngine.Screen.height * 0.03875f)))
+			if (GUILayout.Button("", thanksButton, GUILayout.Width(Screen.width * 0.30625f), GUILayout.Height(Screen.height * 0.03875f)))
 			{
 				UserPrefs.isReview = true;
 				UserPrefs.Save();
@@ -463,40 +461,40 @@ public class GameOverMenu : MonoBehaviour
 			GUILayout.FlexibleSpace();
 			GUILayout.EndHorizontal();
 			GUILayout.FlexibleSpace();
-			GUILayout.Space(UnityEngine.Screen.height / 12);
+			GUILayout.Space(Screen.height / 12);
 			GUILayout.EndVertical();
 			GUILayout.EndArea();
 		}
 		else
 		{
-			if (UserPrefs.swarmFirstLaunch == isReviewEnabled && !(submitted))
+			if (UserPrefs.swarmFirstLaunch && !submitted)
 			{
 				if (UserPrefs.matrixSize == 3)
-					SwarmLeaderboard.submitScore(5455, (float)(BlockInstantiation.score));
+					SwarmLeaderboard.submitScore(5455, BlockInstantiation.score);
 				else if (UserPrefs.matrixSize == 4)
-					SwarmLeaderboard.submitScore(UserPrefs.LEADERBOARD_ID4, (float)(BlockInstantiation.score));
+					SwarmLeaderboard.submitScore(UserPrefs.LEADERBOARD_ID4, BlockInstantiation.score);
 				else if (UserPrefs.matrixSize == 5)
-					SwarmLeaderboard.submitScore(UserPrefs.LEADERBOARD_ID5, (float)(BlockInstantiation.score));
+					SwarmLeaderboard.submitScore(UserPrefs.LEADERBOARD_ID5, BlockInstantiation.score);
 				submitted = true;
 			}
-			else if (UserPrefs.isAmazon == isReviewEnabled && !(submitted))
+			else if (UserPrefs.isAmazon && !submitted)
 			{
-				if (UserPrefs.firstLaunch == isReviewEnabled)
+				if (UserPrefs.firstLaunch)
 				{
 					GameCircle.init(false);
 					UserPrefs.firstLaunch = false;
 					UserPrefs.Save();
 				}
 				if (UserPrefs.matrixSize == 3)
-					GameCircle.submitScore("T3DHSF", (long)(BlockInstantiation.score));
+					GameCircle.submitScore("T3DHSF", BlockInstantiation.score);
 				else if (UserPrefs.matrixSize == 4)
-					GameCircle.submitScore("T3DHSF4", (long)(BlockInstantiation.score));
+					GameCircle.submitScore("T3DHSF4", BlockInstantiation.score);
 				else if (UserPrefs.matrixSize == 5)
-					GameCircle.submitScore("T3DHSF5", (long)(BlockInstantiation.score));
+					GameCircle.submitScore("T3DHSF5", BlockInstantiation.score);
 				submitted = true;
 			}
-			GUILayout.BeginArea(new Rect(0, UnityEngine.Screen.height / 4, UnityEngine.Screen.width, UnityEngine.Screen.height / 2), bgImage);
-			GUILayout.Space(UnityEngine.Screen.height / 9);
+			GUILayout.BeginArea(new Rect(0, Screen.height / 4, Screen.width, Screen.height / 2), bgImage);
+			GUILayout.Space(Screen.height / 9);
 			GUILayout.BeginVertical();
 			GUILayout.FlexibleSpace();
 			GUILayout.BeginHorizontal();
@@ -510,15 +508,15 @@ public class GameOverMenu : MonoBehaviour
 			GUILayout.FlexibleSpace();
 			GUILayout.EndHorizontal();
 			GUILayout.BeginHorizontal();
-			GUILayout.Space(UnityEngine.Screen.width / 5);
-			if (GUILayout.Button("", mainMenu, GUILayout.Width(UnityEngine.Screen.width * 0.2729f), GUILayout.Height(UnityEngine.Screen.height * 0.1225f)))
+			GUILayout.Space(Screen.width / 5);
+			if (GUILayout.Button("", mainMenu, GUILayout.Width(Screen.width * 0.2729f), GUILayout.Height(Screen.height * 0.1225f)))
 			{
 				UserPrefs.Save();
 				Time.timeScale = 1;
 				Application.LoadLevel("MainMenu");
 			}
 			GUILayout.FlexibleSpace();
-			if (GUILayout.Button("", restartGame, GUILayout.Width(UnityEngine.Screen.width * 0.2708f), GUILayout.Height(UnityEngine.Screen.height * 0.1225f)))
+			if (GUILayout.Button("", restartGame, GUILayout.Width(Screen.width * 0.2708f), GUILayout.Height(Screen.height * 0.1225f)))
 			{
 				music.audio.Play();
 				Time.timeScale = 1;
@@ -526,7 +524,7 @@ public class GameOverMenu : MonoBehaviour
 				submitted = false;
 				Application.LoadLevel("GamePlay");
 			}
-			GUILayout.Space(UnityEngine.Screen.width / 5);
+			GUILayout.Space(Screen.width / 5);
 			GUILayout.EndHorizontal();
 			GUILayout.FlexibleSpace();
 			GUILayout.EndVertical();
