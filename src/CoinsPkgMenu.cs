@@ -241,93 +241,64 @@ public class CoinsPkgMenu : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		bool flag = true;
 		GUILayout.BeginArea(new Rect(0f, 0f, Screen.width, Screen.height), bg);
 		GUILayout.BeginArea(new Rect(0f, Screen.height / 8, Screen.width, Screen.height * 6 / 8), pkgBg);
-		GUILayout.BeginHorizontal(new GUILayoutOption[0]);
+		GUILayout.BeginHorizontal();
 		GUILayout.FlexibleSpace();
-		GUILayout.BeginVertical(new GUILayoutOption[0]);
+		GUILayout.BeginVertical();
 		GUILayout.FlexibleSpace();
-		if (GUILayout.Button(string.Empty, pkg4Button, new GUILayoutOption[2]
-		{
-			GUILayout.Width((float)Screen.width / 1.5f),
-			GUILayout.Height((float)Screen.height / 1.05f / 7.55f)
-		}))
+		if (GUILayout.Button(string.Empty, pkg4Button, GUILayout.Width(Screen.width / 1.5f), GUILayout.Height(Screen.height / 1.05f / 7.55f)))
 		{
 			if (!UserPrefs.isAmazon)
 			{
 				IABAndroid.purchaseProduct("coins600pkg");
 			}
-			else if (UserPrefs.isAmazon == flag)
+			else if (UserPrefs.isAmazon)
 			{
 				AmazonIAP.initiateItemDataRequest(null);
 				AmazonIAP.initiatePurchaseRequest("coins600pkg");
 			}
 		}
 		GUILayout.Space(5f);
-		GUILayout.Label(string.Empty, separateLine, new GUILayoutOption[2]
-		{
-			GUILayout.Width((float)Screen.width / 1.5f),
-			GUILayout.Height(2f)
-		});
+		GUILayout.Label(string.Empty, separateLine, GUILayout.Width(Screen.width / 1.5f), GUILayout.Height(2f));
 		GUILayout.Space(5f);
-		if (GUILayout.Button(string.Empty, pkg3Button, new GUILayoutOption[2]
-		{
-			GUILayout.Width((float)Screen.width / 1.5f),
-			GUILayout.Height((float)Screen.height / 1.05f / 7.55f)
-		}))
+		if (GUILayout.Button(string.Empty, pkg3Button, GUILayout.Width(Screen.width / 1.5f), GUILayout.Height(Screen.height / 1.05f / 7.55f)))
 		{
 			if (!UserPrefs.isAmazon)
 			{
 				IABAndroid.purchaseProduct("coins300pkg");
 			}
-			else if (UserPrefs.isAmazon == flag)
+			else if (UserPrefs.isAmazon)
 			{
 				AmazonIAP.initiateItemDataRequest(null);
 				AmazonIAP.initiatePurchaseRequest("coins300pkg");
 			}
 		}
 		GUILayout.Space(5f);
-		GUILayout.Label(string.Empty, separateLine, new GUILayoutOption[2]
-		{
-			GUILayout.Width((float)Screen.width / 1.5f),
-			GUILayout.Height(2f)
-		});
+		GUILayout.Label(string.Empty, separateLine, GUILayout.Width(Screen.width / 1.5f), GUILayout.Height(2f));
 		GUILayout.Space(5f);
-		if (GUILayout.Button(string.Empty, pkg2Button, new GUILayoutOption[2]
-		{
-			GUILayout.Width((float)Screen.width / 1.5f),
-			GUILayout.Height((float)Screen.height / 1.05f / 7.55f)
-		}))
+		if (GUILayout.Button(string.Empty, pkg2Button, GUILayout.Width(Screen.width / 1.5f), GUILayout.Height(Screen.height / 1.05f / 7.55f)))
 		{
 			if (!UserPrefs.isAmazon)
 			{
 				IABAndroid.purchaseProduct("coins150pkg");
 			}
-			else if (UserPrefs.isAmazon == flag)
+			else if (UserPrefs.isAmazon)
 			{
 				AmazonIAP.initiateItemDataRequest(null);
 				AmazonIAP.initiatePurchaseRequest("coins150pkg");
 			}
 		}
 		GUILayout.Space(5f);
-		GUILayout.Label(string.Empty, separateLine, new GUILayoutOption[2]
-		{
-			GUILayout.Width((float)Screen.width / 1.5f),
-			GUILayout.Height(2f)
-		});
+		GUILayout.Label(string.Empty, separateLine, GUILayout.Width(Screen.width / 1.5f), GUILayout.Height(2f));
 		GUILayout.Space(5f);
-		if (GUILayout.Button(string.Empty, pkg1Button, new GUILayoutOption[2]
-		{
-			GUILayout.Width((float)Screen.width / 1.5f),
-			GUILayout.Height((float)Screen.height / 1.05f / 7.55f)
-		}))
+		if (GUILayout.Button(string.Empty, pkg1Button, GUILayout.Width(Screen.width / 1.5f), GUILayout.Height(Screen.height / 1.05f / 7.55f)))
 		{
 			if (!UserPrefs.isAmazon)
 			{
 				IABAndroid.purchaseProduct("coins50pkg");
 			}
-			else if (UserPrefs.isAmazon == flag)
+			else if (UserPrefs.isAmazon)
 			{
 				AmazonIAP.initiateItemDataRequest(null);
 				AmazonIAP.initiatePurchaseRequest("coins50pkg");
@@ -338,14 +309,10 @@ public class CoinsPkgMenu : MonoBehaviour
 		GUILayout.FlexibleSpace();
 		GUILayout.EndHorizontal();
 		GUILayout.EndArea();
-		GUILayout.BeginArea(new Rect(0f, (float)Screen.height / 1.15f, Screen.width, (float)Screen.height - (float)Screen.height / 1.15f));
-		GUILayout.BeginHorizontal(new GUILayoutOption[0]);
+		GUILayout.BeginArea(new Rect(0f, Screen.height / 1.15f, Screen.width, Screen.height - Screen.height / 1.15f));
+		GUILayout.BeginHorizontal();
 		GUILayout.FlexibleSpace();
-		if (GUILayout.Button(string.Empty, backBtn, new GUILayoutOption[2]
-		{
-			GUILayout.Width(Screen.width / 5),
-			GUILayout.Height((float)Screen.height / 9.52f)
-		}))
+		if (GUILayout.Button(string.Empty, backBtn, GUILayout.Width(Screen.width / 5), GUILayout.Height(Screen.height / 9.52f)))
 		{
 			Application.LoadLevel("SettingsMenu");
 		}
