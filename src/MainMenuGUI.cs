@@ -16,19 +16,19 @@ public class MainMenuGUI : MonoBehaviour
 	public GUIStyle gridThreeGameBtn;
 	public GUIStyle gridFourGameBtn;
 	public GUIStyle gridFiveGameBtn;
-	public bool canMakePayments = new bool();
+	public bool canMakePayments;
 	public GameCenterSingleton gcSingleton;
-	public Vector2 scrollPosition = new Vector2();
-	public Vector2 touchDeltaPosition = new Vector2();
-	public int tempValue = new int();
+	public Vector2 scrollPosition;
+	public Vector2 touchDeltaPosition;
+	public int tempValue;
 	public int gameEnable;
-	public bool gameClickable = new bool();
-	public int coinsDeficit = new int();
-	public int gameReqToPurchase = new int();
+	public bool gameClickable;
+	public int coinsDeficit;
+	public int gameReqToPurchase;
 	public string[] productIdentifiers = new string[]{"coins50pkg", "coins150pkg", "coins300pkg", "coins600pkg"};
-	public int length = new int();
+	public int length;
 	public string words;
-	public int amount = new int();
+	public int amount;
 	
 	public virtual void Awake()
 	{
@@ -53,11 +53,11 @@ public class MainMenuGUI : MonoBehaviour
 		{
 			IABAndroid.init("YOUR_GOOGLE_PLAY_PUBLIC_KEY");
 		}
-		if (UserPrefs.isAmazon == true)
+		if (UserPrefs.isAmazon)
 		{
 			AmazonIAP.initiateItemDataRequest(null);
 			
-			if (UserPrefs.firstLaunch == true)
+			if (UserPrefs.firstLaunch)
 			{
 				GameCircle.init(false);
 				UserPrefs.firstLaunch = false;
@@ -76,10 +76,10 @@ public class MainMenuGUI : MonoBehaviour
 		else
 			gridFiveGameBtn.normal.background = gridFiveGameBtn.onActive.background;
 
-		fbButton.margin.bottom = (int)(Screen.height / 64);
-		settingButton.margin.bottom = (int)(Screen.height / 64);
-		leaderBoard.margin.bottom = (int)(Screen.height / 64);
-		tutorialButton.margin.bottom = (int)(Screen.height / 64);
+		fbButton.margin.bottom = Screen.height / 64;
+		settingButton.margin.bottom = Screen.height / 64;
+		leaderBoard.margin.bottom = Screen.height / 64;
+		tutorialButton.margin.bottom = Screen.height / 64;
 	}
 	
 	public virtual void  playHavenIAPTracker(string productId)
@@ -96,41 +96,41 @@ public class MainMenuGUI : MonoBehaviour
 	public virtual void  OnEnable()
 	{
 		
-		AmazonIAPManager.itemDataRequestFailedEvent += new Action(this.itemDataRequestFailedEvent);
-        AmazonIAPManager.purchaseFailedEvent += new Action<string>(this.purchaseFailedEvent);
-        AmazonIAPManager.purchaseSuccessfulEvent += new Action<AmazonReceipt>(this.purchaseSuccessfulEvent);
-        AmazonIAPManager.purchaseUpdatesRequestFailedEvent += new Action(this.purchaseUpdatesRequestFailedEvent);
-        AmazonIAPManager.onSdkAvailableEvent += new Action<bool>(this.onSdkAvailableEvent);
-        AmazonIAPManager.onGetUserIdResponseEvent += new Action<string>(this.onGetUserIdResponseEvent);
+		AmazonIAPManager.itemDataRequestFailedEvent += itemDataRequestFailedEvent;
+        AmazonIAPManager.purchaseFailedEvent += purchaseFailedEvent;
+        AmazonIAPManager.purchaseSuccessfulEvent += purchaseSuccessfulEvent;
+        AmazonIAPManager.purchaseUpdatesRequestFailedEvent += purchaseUpdatesRequestFailedEvent;
+        AmazonIAPManager.onSdkAvailableEvent += onSdkAvailableEvent;
+        AmazonIAPManager.onGetUserIdResponseEvent += onGetUserIdResponseEvent;
 		
-		IABAndroidManager.billingSupportedEvent += new Action<bool>(this.billingSupportedEvent);
-		IABAndroidManager.purchaseSignatureVerifiedEvent += new Action<string, string>(this.purchaseSignatureVerifiedEvent);
-		IABAndroidManager.purchaseSucceededEvent += new Action<string>(this.purchaseSucceededEvent);
-		IABAndroidManager.purchaseCancelledEvent += new Action<string>(this.purchaseCancelledEvent);
-		IABAndroidManager.purchaseRefundedEvent += new Action<string>(this.purchaseRefundedEvent);
-		IABAndroidManager.purchaseFailedEvent += new Action<string>(this.purchaseFailedEvent);
-		IABAndroidManager.transactionsRestoredEvent += new Action(this.transactionsRestoredEvent);
-		IABAndroidManager.transactionRestoreFailedEvent += new Action<string>(this.transactionRestoreFailedEvent);
+		IABAndroidManager.billingSupportedEvent += billingSupportedEvent;
+		IABAndroidManager.purchaseSignatureVerifiedEvent += purchaseSignatureVerifiedEvent;
+		IABAndroidManager.purchaseSucceededEvent += purchaseSucceededEvent;
+		IABAndroidManager.purchaseCancelledEvent += purchaseCancelledEvent;
+		IABAndroidManager.purchaseRefundedEvent += purchaseRefundedEvent;
+		IABAndroidManager.purchaseFailedEvent += purchaseFailedEvent;
+		IABAndroidManager.transactionsRestoredEvent += transactionsRestoredEvent;
+		IABAndroidManager.transactionRestoreFailedEvent += transactionRestoreFailedEvent;
 	}
 	
 	public virtual void  OnDisable()
 	{
 		
-		AmazonIAPManager.itemDataRequestFailedEvent -= new Action(this.itemDataRequestFailedEvent);
-        AmazonIAPManager.purchaseFailedEvent -= new Action<string>(this.purchaseFailedEvent);
-        AmazonIAPManager.purchaseSuccessfulEvent -= new Action<AmazonReceipt>(this.purchaseSuccessfulEvent);
-        AmazonIAPManager.purchaseUpdatesRequestFailedEvent -= new Action(this.purchaseUpdatesRequestFailedEvent);
-        AmazonIAPManager.onSdkAvailableEvent -= new Action<bool>(this.onSdkAvailableEvent);
-        AmazonIAPManager.onGetUserIdResponseEvent -= new Action<string>(this.onGetUserIdResponseEvent);
+		AmazonIAPManager.itemDataRequestFailedEvent -= itemDataRequestFailedEvent;
+        AmazonIAPManager.purchaseFailedEvent -= purchaseFailedEvent;
+        AmazonIAPManager.purchaseSuccessfulEvent -= purchaseSuccessfulEvent;
+        AmazonIAPManager.purchaseUpdatesRequestFailedEvent -= purchaseUpdatesRequestFailedEvent;
+        AmazonIAPManager.onSdkAvailableEvent -= onSdkAvailableEvent;
+        AmazonIAPManager.onGetUserIdResponseEvent -= onGetUserIdResponseEvent;
 		
-        IABAndroidManager.billingSupportedEvent -= new Action<bool>(this.billingSupportedEvent);
-		IABAndroidManager.purchaseSignatureVerifiedEvent -= new Action<string, string>(this.purchaseSignatureVerifiedEvent);
-		IABAndroidManager.purchaseSucceededEvent -= new Action<string>(this.purchaseSucceededEvent);
-		IABAndroidManager.purchaseCancelledEvent -= new Action<string>(this.purchaseCancelledEvent);
-		IABAndroidManager.purchaseRefundedEvent -= new Action<string>(this.purchaseRefundedEvent);
-		IABAndroidManager.purchaseFailedEvent -= new Action<string>(this.purchaseFailedEvent);
-		IABAndroidManager.transactionsRestoredEvent -= new Action(this.transactionsRestoredEvent);
-		IABAndroidManager.transactionRestoreFailedEvent -= new Action<string>(this.transactionRestoreFailedEvent);
+        IABAndroidManager.billingSupportedEvent -= billingSupportedEvent;
+		IABAndroidManager.purchaseSignatureVerifiedEvent -= purchaseSignatureVerifiedEvent;
+		IABAndroidManager.purchaseSucceededEvent -= purchaseSucceededEvent;
+		IABAndroidManager.purchaseCancelledEvent -= purchaseCancelledEvent;
+		IABAndroidManager.purchaseRefundedEvent -= purchaseRefundedEvent;
+		IABAndroidManager.purchaseFailedEvent -= purchaseFailedEvent;
+		IABAndroidManager.transactionsRestoredEvent -= transactionsRestoredEvent;
+		IABAndroidManager.transactionRestoreFailedEvent -= transactionRestoreFailedEvent;
 	}
 	
 	public virtual void  purchaseSuccessful(string productIdentifier)
@@ -320,7 +320,7 @@ public class MainMenuGUI : MonoBehaviour
 		//If Android back key pressed gracefully exit the app.
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
-			if (UserPrefs.isAmazon == true)
+			if (UserPrefs.isAmazon)
 			{
 				Application.Quit();
 			}
@@ -331,62 +331,62 @@ public class MainMenuGUI : MonoBehaviour
 		}
 		if (Input.touchCount > 0)
 		{
-			if ((Input.GetTouch(0).phase == TouchPhase.Moved))
+			if (Input.GetTouch(0).phase == TouchPhase.Moved)
 			{
 				gameClickable = false;
 				touchDeltaPosition = Input.GetTouch(0).deltaPosition;
 				scrollPosition.x -= touchDeltaPosition.x;
 			}
 		}
-		if ((Mathf.RoundToInt(scrollPosition.x) <= (Screen.width / 4.8f)))
+		if (Mathf.RoundToInt(scrollPosition.x) <= Screen.width / 4.8f)
 		{
 			tempValue = 0;
 			gameEnable = 1;
 		}
 		else
 		{
-			if (((Mathf.RoundToInt(scrollPosition.x) > (Screen.width / 4.8f)) && (Mathf.RoundToInt(scrollPosition.x) < (Screen.width / 1.171f))))
+			if (Mathf.RoundToInt(scrollPosition.x) > Screen.width / 4.8f && Mathf.RoundToInt(scrollPosition.x) < Screen.width / 1.171f)
 			{
-				tempValue = (int)(Screen.width / (1.55f));
+				tempValue = (int)(Screen.width / 1.55f);
 				gameEnable = 2;
 			}
 			else
 			{
-				if (((Mathf.RoundToInt(scrollPosition.x) >= (Screen.width / 1.171f))))
+				if (Mathf.RoundToInt(scrollPosition.x) >= Screen.width / 1.171f)
 				{
-					tempValue = (int)(Screen.width / (0.786f));
+					tempValue = (int)(Screen.width / 0.786f);
 					gameEnable = 3;
 				}
 			}
 		}
-		if ((Mathf.RoundToInt(scrollPosition.x) != tempValue && Mathf.Abs(scrollPosition.x - tempValue) > 3))
+		if (Mathf.RoundToInt(scrollPosition.x) != tempValue && Mathf.Abs(scrollPosition.x - tempValue) > 3)
 		{
 			gameClickable = false;
-			if (UserPrefs.isAmazon == true)
+			if (UserPrefs.isAmazon)
 			{
-				if ((tempValue > Mathf.RoundToInt(scrollPosition.x)))
+				if (tempValue > Mathf.RoundToInt(scrollPosition.x))
 				{
-					scrollPosition.x += (Time.deltaTime * 270);
+					scrollPosition.x += Time.deltaTime * 270;
 				}
 				else
 				{
-					if ((tempValue < Mathf.RoundToInt(scrollPosition.x)))
+					if (tempValue < Mathf.RoundToInt(scrollPosition.x))
 					{
-						scrollPosition.x -= (Time.deltaTime * 270);
+						scrollPosition.x -= Time.deltaTime * 270;
 					}
 				}
 			}
 			else
 			{
-				if ((tempValue > Mathf.RoundToInt(scrollPosition.x)))
+				if (tempValue > Mathf.RoundToInt(scrollPosition.x))
 				{
-					scrollPosition.x += (Time.deltaTime * 180);
+					scrollPosition.x += Time.deltaTime * 180;
 				}
 				else
 				{
-					if ((tempValue < Mathf.RoundToInt(scrollPosition.x)))
+					if (tempValue < Mathf.RoundToInt(scrollPosition.x))
 					{
-						scrollPosition.x -= (Time.deltaTime * 180);
+						scrollPosition.x -= Time.deltaTime * 180;
 					}
 				}
 			}
@@ -410,13 +410,13 @@ public class MainMenuGUI : MonoBehaviour
 		scrollPosition = GUILayout.BeginScrollView(scrollPosition, scrollStyle, scrollStyle, GUILayout.Width(Screen.width));
 		GUILayout.BeginHorizontal();
 		GUILayout.Space(Screen.width / 3.76f); 
-		if ((GUILayout.Button(string.Empty, gridThreeGameBtn, GUILayout.Width(Screen.width / 2.13f), GUILayout.Height(Screen.height / 1.62f)) && gameClickable && gameEnable == 1))
+		if (GUILayout.Button(string.Empty, gridThreeGameBtn, GUILayout.Width(Screen.width / 2.13f), GUILayout.Height(Screen.height / 1.62f)) && gameClickable && gameEnable == 1)
 		{
 			UserPrefs.matrixSize = 3;
 			Application.LoadLevel("Transition");
 		}
 		GUILayout.Space(Screen.width / 6f);
-		if ((GUILayout.Button(string.Empty, gridFourGameBtn, GUILayout.Width(Screen.width / 2.13f), GUILayout.Height(Screen.height / 1.62f)) && gameClickable && gameEnable == 2)) 
+		if (GUILayout.Button(string.Empty, gridFourGameBtn, GUILayout.Width(Screen.width / 2.13f), GUILayout.Height(Screen.height / 1.62f)) && gameClickable && gameEnable == 2) 
 		{
 			UserPrefs.matrixSize = 4;
 			if (!UserPrefs.gridFourGameLock)
@@ -437,7 +437,7 @@ public class MainMenuGUI : MonoBehaviour
 			}
 		}
 		GUILayout.Space(Screen.width / 6f);
-		if ((GUILayout.Button(string.Empty, gridFiveGameBtn, GUILayout.Width(Screen.width / 2.13f), GUILayout.Height(Screen.height / 1.62f)) && gameClickable && gameEnable == 3)) 
+		if (GUILayout.Button(string.Empty, gridFiveGameBtn, GUILayout.Width(Screen.width / 2.13f), GUILayout.Height(Screen.height / 1.62f)) && gameClickable && gameEnable == 3) 
 		{
 			UserPrefs.matrixSize = 5;
 			if (!UserPrefs.gridFiveGameLock)
@@ -464,11 +464,11 @@ public class MainMenuGUI : MonoBehaviour
 		GUILayout.FlexibleSpace();
 		GUILayout.BeginHorizontal();
 		GUILayout.FlexibleSpace();
-		if ((GUILayout.Button(string.Empty, leaderBoard, GUILayout.Width(Screen.width / 5.2f), GUILayout.Height(Screen.width / 5.2f))))
+		if (GUILayout.Button(string.Empty, leaderBoard, GUILayout.Width(Screen.width / 5.2f), GUILayout.Height(Screen.width / 5.2f)))
 		{
-			if (UserPrefs.isAmazon == true)
+			if (UserPrefs.isAmazon)
 			{
-				if (UserPrefs.firstLaunch == true)
+				if (UserPrefs.firstLaunch)
 				{
 					GameCircle.init(false);
 					UserPrefs.firstLaunch = false;
@@ -478,23 +478,23 @@ public class MainMenuGUI : MonoBehaviour
 				GameCircle.showLeaderboardsOverlay();
 				
 			}
-			else if(UserPrefs.swarmFirstLaunch == true)
+			else if(UserPrefs.swarmFirstLaunch)
 			{
 				Swarm.showLeaderboards();
 			}
 		}
 		GUILayout.FlexibleSpace();
-		if ((GUILayout.Button(string.Empty, tutorialButton , GUILayout.Width(Screen.width / 5.2f), GUILayout.Height(Screen.width / 5.2f))))
+		if (GUILayout.Button(string.Empty, tutorialButton , GUILayout.Width(Screen.width / 5.2f), GUILayout.Height(Screen.width / 5.2f)))
 		{
 			Application.LoadLevel("Tutorial");
 		}
 		GUILayout.FlexibleSpace();
-		if ((GUILayout.Button(string.Empty, settingButton, GUILayout.Width(Screen.width / 5.2f), GUILayout.Height(Screen.width / 5.2f))))
+		if (GUILayout.Button(string.Empty, settingButton, GUILayout.Width(Screen.width / 5.2f), GUILayout.Height(Screen.width / 5.2f)))
 		{
 			Application.LoadLevel("SettingsMenu");
 		}
 		GUILayout.FlexibleSpace();
-		if ((GUILayout.Button(string.Empty, fbButton , GUILayout.Width(Screen.width / 5.2f), GUILayout.Height(Screen.width / 5.2f))))
+		if (GUILayout.Button(string.Empty, fbButton , GUILayout.Width(Screen.width / 5.2f), GUILayout.Height(Screen.width / 5.2f)))
 		{
 			Application.OpenURL("https://www.facebook.com/ExampleGamePage");
 		}
@@ -528,7 +528,7 @@ public class MainMenuGUI : MonoBehaviour
 		{
 			IABAndroid.purchaseProduct("coins" + productToBuy + "pkg");
 		}
-		else if (UserPrefs.isAmazon == true)
+		else if (UserPrefs.isAmazon)
 		{
 			AmazonIAP.initiateItemDataRequest(null);
 			AmazonIAP.initiatePurchaseRequest("coins" + productToBuy + "pkg");
@@ -555,10 +555,9 @@ public class MainMenuGUI : MonoBehaviour
 	//opens the fb page in the app, then the web page.
 	public virtual void  OpenFacebookPage()
 	{
-		float startTime = new float();
-		startTime = Time.timeSinceLevelLoad;
+		float startTime = Time.timeSinceLevelLoad;
 		Application.OpenURL("fb://profile/000000000000000");
-		if ((Time.timeSinceLevelLoad - startTime) >= 2.0f)
+		if (Time.timeSinceLevelLoad - startTime >= 2.0f)
 		{
 			Application.OpenURL("https://www.facebook.com/ExampleGamePage");
 		}
