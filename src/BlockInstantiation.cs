@@ -70,7 +70,7 @@ public Quaternion blockNewRotation;
 public Quaternion leftArrowRotation;
 public Quaternion rightArrowRotation;
 public Quaternion topArrowRotation;
-public static GameObject soundMangerObject;
+public static GameObject soundManagerObject;
 public GameObject pauseButton;
 public GameObject nextShapeImage; 
 public GameObject currentShape;
@@ -118,7 +118,7 @@ public static bool pauseGame=false;
 public static bool dropped=false;
 public static int rotationCount=0;
 public static int destructedRows=0;
-public static int destoyingRow=100;
+public static int destroyingRow=100;
 public static int score=0;
 public static int counter=0;
 public static int gameLevel;
@@ -129,7 +129,7 @@ public PauseMenu1 pauseMenuscript;
 public void Start () {
 	counter=0;
 	seconds=25;
-	destoyingRow=100;
+	destroyingRow=100;
 	destructedRows=0;
 	rotationCount=0;
 	score=0;
@@ -161,7 +161,7 @@ public void Start () {
 	topArrow=GameObject.FindGameObjectWithTag("Top Arrow");
 	bottomArrow=GameObject.FindGameObjectWithTag("Bottom Arrow");
 	pauseButton=GameObject.FindGameObjectWithTag("Pause Button");
-	soundMangerObject=GameObject.Find("SoundManager");
+	soundManagerObject=GameObject.Find("SoundManager");
 	mainCube=GameObject.Find("MainCube");     
 	gameOverScript = (GameOverMenu)GetComponent("GameOverMenu");
 	rotateGame = (GameRotation)gameObject.GetComponent("GameRotation");
@@ -214,8 +214,7 @@ public void Start () {
 		for(int l=lowerLimit;l<=upperLimit;l++)
 		{	
 			cubeShadow=((Transform)Instantiate(shadowPrefab, new Vector3(k, shadowY, l),Quaternion.identity)).gameObject;			
-			string shadowName="Shadow"+"x"+k+"y"+shadowY+"z"+l;
-			cubeShadow.name=shadowName;
+			cubeShadow.name="Shadow"+"x"+k+"y"+shadowY+"z"+l;
 			cubeShadow.transform.parent=shadowMain.transform;
 			cubeShadow.active=false;
 		}
@@ -553,7 +552,7 @@ public IEnumerator Rotation(){
 		rotationAxis = string.Empty;
 	}
 	
-	(soundMangerObject.GetComponent(typeof(SoundManager)) as SoundManager).blockRotationSound();
+	(soundManagerObject.GetComponent(typeof(SoundManager)) as SoundManager).blockRotationSound();
 	blockIsRotating = false;	
 }
 
@@ -598,7 +597,7 @@ public void BlockMovement(){
 			// Plays the tick only when the rounded cell changes, not on every frame of a drag.
 			if(Mathf.Round(blockPos.x) != oldBlockPos.x || Mathf.Round(blockPos.z) != oldBlockPos.z)
 			{
-				(soundMangerObject.GetComponent(typeof(SoundManager)) as SoundManager).blockRotationSound();
+				(soundManagerObject.GetComponent(typeof(SoundManager)) as SoundManager).blockRotationSound();
 				oldBlockPos.x = Mathf.Round(blockPos.x);
 				oldBlockPos.z = Mathf.Round(blockPos.z);
 			}			     
@@ -1025,12 +1024,9 @@ public void CheckShape(){
 public void DropBlock(){
 	int z;
 	int x;
-	float tx=Mathf.Round(currentShape.transform.position.x);
-	float tz=Mathf.Round(currentShape.transform.position.z);
-	
 	Vector3 pos=currentShape.transform.position;
-	pos.x=tx;
-	pos.z=tz;
+	pos.x=Mathf.Round(currentShape.transform.position.x);
+	pos.z=Mathf.Round(currentShape.transform.position.z);
 	currentShape.transform.position=pos;
 	dropDown=true;
 	
@@ -1116,7 +1112,7 @@ public void CheckForDestruction(){
 //Destroy Rows
 public void DestroyObjects(int y)
 {
-	destoyingRow=y;
+	destroyingRow=y;
 	destroyed=true;
 
 	for(int x=0;x<=upperLimit;x++)
@@ -1131,7 +1127,7 @@ public void DestroyObjects(int y)
 	
 	
 	//Destroying Row Sound
-	(soundMangerObject.GetComponent(typeof(SoundManager)) as SoundManager).rowDestructionSound();
+	(soundManagerObject.GetComponent(typeof(SoundManager)) as SoundManager).rowDestructionSound();
 	
 	destructedRows++;
 }
@@ -1184,7 +1180,7 @@ public void resetObjects(){
 		score+=(UserPrefs.matrixSize*UserPrefs.matrixSize)*num;
 	
 	destructedRows=0;		
-	(soundMangerObject.GetComponent(typeof(SoundManager)) as SoundManager).resetMainBlockSound();
+	(soundManagerObject.GetComponent(typeof(SoundManager)) as SoundManager).resetMainBlockSound();
 }
 
 /// <summary>
@@ -1195,7 +1191,7 @@ public void reviveDestruction(){
 
 	for(int num = 0; num<5;num++)
 	{
-		destoyingRow=0;
+		destroyingRow=0;
 		destroyed=true;
 		
 		for(int y=0;y<9;y++)
@@ -1218,7 +1214,7 @@ public void reviveDestruction(){
 	}
 		
 	//Destroying Row Sound
-	(soundMangerObject.GetComponent(typeof(SoundManager)) as SoundManager).rowDestructionSound();
+	(soundManagerObject.GetComponent(typeof(SoundManager)) as SoundManager).rowDestructionSound();
 }
 
 public void adjustLevel(){
@@ -1228,7 +1224,7 @@ public void adjustLevel(){
 	{
 		if(gameLevel<2)
 		{
-			(soundMangerObject.GetComponent(typeof(SoundManager)) as SoundManager).levelUpSound();	
+			(soundManagerObject.GetComponent(typeof(SoundManager)) as SoundManager).levelUpSound();	
 			TapjoyPlugin.ActionComplete("YOUR_TAPJOY_ACTION_ID_LEVEL_2");
 		}	
 		gameLevel=2;
@@ -1236,41 +1232,41 @@ public void adjustLevel(){
 	else if(score>=100 && score<150 && gameLevel<=3)
 	{
 		if(gameLevel<3)
-			(soundMangerObject.GetComponent(typeof(SoundManager)) as SoundManager).levelUpSound();
+			(soundManagerObject.GetComponent(typeof(SoundManager)) as SoundManager).levelUpSound();
 		gameLevel=3;
 	}
 	else if(score>=150 && score<200 && gameLevel<=4)
 	{
 		if(gameLevel<4)
-			(soundMangerObject.GetComponent(typeof(SoundManager)) as SoundManager).levelUpSound();
+			(soundManagerObject.GetComponent(typeof(SoundManager)) as SoundManager).levelUpSound();
 		
 		gameLevel=4;
 	}
 	else if(score>=200 && score<250 && gameLevel<=5)
 	{
 		if(gameLevel<5)
-			(soundMangerObject.GetComponent(typeof(SoundManager)) as SoundManager).levelUpSound();
+			(soundManagerObject.GetComponent(typeof(SoundManager)) as SoundManager).levelUpSound();
 		
 		gameLevel=5;
 	}
 	else if(score>=250 && score<300 && gameLevel<=6)
 	{
 		if(gameLevel<6)
-			(soundMangerObject.GetComponent(typeof(SoundManager)) as SoundManager).levelUpSound();	
+			(soundManagerObject.GetComponent(typeof(SoundManager)) as SoundManager).levelUpSound();	
 		
 		gameLevel=6;
 	}
 	else if(score>=300 && score<350 && gameLevel<=7)
 	{
 		if(gameLevel<7)
-			(soundMangerObject.GetComponent(typeof(SoundManager)) as SoundManager).levelUpSound();		
+			(soundManagerObject.GetComponent(typeof(SoundManager)) as SoundManager).levelUpSound();		
 		
 		gameLevel=7;
 	}
 	else if(score>=350 && score<400 && gameLevel<=8)
 	{
 		if(gameLevel<8){
-			(soundMangerObject.GetComponent(typeof(SoundManager)) as SoundManager).levelUpSound();
+			(soundManagerObject.GetComponent(typeof(SoundManager)) as SoundManager).levelUpSound();
 				
 		}
 			gameLevel=8;
@@ -1278,27 +1274,27 @@ public void adjustLevel(){
 	else if(score>=400 && score<450 && gameLevel<=9)
 	{
 		if(gameLevel<9)
-			(soundMangerObject.GetComponent(typeof(SoundManager)) as SoundManager).levelUpSound();
+			(soundManagerObject.GetComponent(typeof(SoundManager)) as SoundManager).levelUpSound();
 		gameLevel=9;
 	}
 	else if(score>=450 && score<500 && gameLevel<=10)
 	{
 		if(gameLevel<10)
-			(soundMangerObject.GetComponent(typeof(SoundManager)) as SoundManager).levelUpSound();
+			(soundManagerObject.GetComponent(typeof(SoundManager)) as SoundManager).levelUpSound();
 			
 		gameLevel=10;
 	}
 	else if(score>=500 && score<550 && gameLevel<=11)
 	{
 		if(gameLevel<11)
-			(soundMangerObject.GetComponent(typeof(SoundManager)) as SoundManager).levelUpSound();		
+			(soundManagerObject.GetComponent(typeof(SoundManager)) as SoundManager).levelUpSound();		
 		
 		gameLevel=11;
 	}
 	else if(score>=550 && gameLevel<=12)
 	{
 		if(gameLevel<12)
-			(soundMangerObject.GetComponent(typeof(SoundManager)) as SoundManager).levelUpSound();			
+			(soundManagerObject.GetComponent(typeof(SoundManager)) as SoundManager).levelUpSound();			
 		gameLevel=12;
 	}
 }
@@ -1355,7 +1351,7 @@ public void adjustLevel(){
 		}
 			
 		//Play Sound when block hit bottom
-		(soundMangerObject.GetComponent(typeof(SoundManager)) as SoundManager).blockHitSound();
+		(soundManagerObject.GetComponent(typeof(SoundManager)) as SoundManager).blockHitSound();
 		
 		// This runs after all children are recorded, so a piece that completes a layer is counted
 		// in full.
@@ -1367,9 +1363,7 @@ public void CreateObject(){
 	
 	if(createBlock){
 					
-		int temperr=nextShape;
-		
-		switch(temperr)
+		switch(nextShape)
 		{
 			// Spawn heights are above the playing layers. The four-piece starts at z = 0 and not
 			// 1, the rest at (1, y, 1).
@@ -1441,9 +1435,7 @@ public void CreateObject(){
 		//For Next Shape
 		LevelSettings();
 		
-		int temperrr=nextShape;
-		
-		switch(temperrr)
+		switch(nextShape)
 		{
 			case 0: nextShapeImage.guiTexture.texture = tripleImage;
 					break;

@@ -56,7 +56,7 @@ public class DropButton : MonoBehaviour
 		{
 			if (Input.touches[0].phase == TouchPhase.Began)
 			{
-				lastPosition = (Vector3)Input.touches[0].position;
+				lastPosition = Input.touches[0].position;
 				ray = Camera.mainCamera.ScreenPointToRay(lastPosition);
 				if (Physics.Raycast(ray, out hit, float.PositiveInfinity) && hit.collider.tag == "DropDown")
 				{
@@ -81,15 +81,15 @@ public class DropButton : MonoBehaviour
 			{
 				lastPosition = newPosition;
 				temps = Time.time;
-				if (!(newPosition.y > tempPosition.y - (float)Screen.height * 0.125f))
+				if (!(newPosition.y > tempPosition.y - Screen.height * 0.125f))
 				{
 					if (!droped)
 					{
 						droped = true;
-						((SoundManager)BlockInstantiation.soundMangerObject.GetComponent(typeof(SoundManager))).dropButtonSound();
+						((SoundManager)BlockInstantiation.soundManagerObject.GetComponent(typeof(SoundManager))).dropButtonSound();
 					}
 					BlockInstantiation.seconds = 0;
-					newPosition.y = tempPosition.y - (float)Screen.height * 0.125f;
+					newPosition.y = tempPosition.y - Screen.height * 0.125f;
 					newPosition = Camera.mainCamera.ScreenToWorldPoint(newPosition);
 					transform.position = newPosition;
 				}
@@ -103,9 +103,8 @@ public class DropButton : MonoBehaviour
 		else if (!clicked && !(BlockInstantiation.seconds <= 0) && !(transform.position.y >= startPosition.y))
 		{
 			droped = false;
-			float raisedY = transform.position.y + 0.005f;
 			Vector3 position = transform.position;
-			position.y = raisedY;
+			position.y = transform.position.y + 0.005f;
 			transform.position = position;
 			if (!(transform.position.y < startPosition.y))
 			{

@@ -16,9 +16,8 @@ public class GameRotation : MonoBehaviour
     /// </summary>
     public virtual IEnumerator   Rotation ()
 	{
-        bool z = true;
-        // Blocks other actions while the grid turns. Line 67 turns this back on even when no turn
-        // happens.
+        // Blocks other actions while the grid turns. The last line turns this back on even when no
+        // turn happens.
         BlockInstantiation.rotateBottom = false;
 		// Gives the quarter-turn index from the yaw. For example, 180 degrees gives 2. Only 0 to 3
 		// go on to rotate.
@@ -26,7 +25,7 @@ public class GameRotation : MonoBehaviour
         if (angle == 0 || angle == 1 || angle == 2 || angle == 3)
         {
             //Rotation Count
-            if (BlockInstantiation.rotateRight == z)
+            if (BlockInstantiation.rotateRight)
             {
                 // Keeps rotationCount within 0 to 3, wrapping round in both directions.
                 BlockInstantiation.rotationCount++;
@@ -69,7 +68,7 @@ public class GameRotation : MonoBehaviour
             transform.rotation = newRotation;
             oldRotation = newRotation;
 
-            ((SoundManager) BlockInstantiation.soundMangerObject.GetComponent(typeof(SoundManager))).gridRotationSound();
+            ((SoundManager) BlockInstantiation.soundManagerObject.GetComponent(typeof(SoundManager))).gridRotationSound();
             // Right turns are the default, so a left turn has to be asked for again each time.
             BlockInstantiation.rotateRight = true;
         }

@@ -15,10 +15,9 @@ public class ParticleSystemSwitch : MonoBehaviour
 	{
 		if (BlockInstantiation.destroyed == true)
 		{
-			int blockDestoryPointy = BlockInstantiation.destoyingRow;
-			Vector3 tempRandom = transform.position;
-			tempRandom.y = blockDestoryPointy;
-			transform.position= tempRandom;
+			Vector3 position = transform.position;
+			position.y = BlockInstantiation.destroyingRow;
+			transform.position= position;
 			particle.enableEmission = true;
 			particle.Play();
 			BlockInstantiation.destroyed = false;
