@@ -6,12 +6,12 @@ public class BackGroundImage : MonoBehaviour
 {
     public virtual void Start()
     {
-        var gameobject = GameObject.FindWithTag("Background Image");
+        var backgroundImage = GameObject.FindWithTag("Background Image");
         var diamond = GameObject.FindWithTag("Diamond");
         var triangle = GameObject.FindWithTag("Triangle");
         var penta = GameObject.FindWithTag("Penta");
         var tetra = GameObject.FindWithTag("Tetra");
-        var scorendiamond = GameObject.FindWithTag("Score-Diamond");
+        var scorediamond = GameObject.FindWithTag("Score-Diamond");
         var scoretriangle = GameObject.FindWithTag("Score-Triangle");
         var scorepenta = GameObject.FindWithTag("Score-Penta");
         var scoretetra = GameObject.FindWithTag("Score-Tetra");
@@ -26,169 +26,141 @@ public class BackGroundImage : MonoBehaviour
 
         //Setting Image
 
-        float screenWidth = Screen.width;
         // pixelInset is a struct, so each change is made on a copy and then assigned back.
-        inset = gameobject.guiTexture.pixelInset;
-        inset.width = screenWidth;
-        gameobject.guiTexture.pixelInset = inset;
+        inset = backgroundImage.guiTexture.pixelInset;
+        inset.width = Screen.width;
+        backgroundImage.guiTexture.pixelInset = inset;
 
-        var screenHeight = Screen.height;
-        inset = gameobject.guiTexture.pixelInset;
-        inset.height = screenHeight;
-        gameobject.guiTexture.pixelInset = inset;
+        inset = backgroundImage.guiTexture.pixelInset;
+        inset.height = Screen.height;
+        backgroundImage.guiTexture.pixelInset = inset;
 
        // The inset is placed relative to the screen centre. Shifting it by half the screen makes
        // the image cover the whole screen. At 480x800 this gives x = -240 and y = -400.
-       var pixelInsetLeft = Screen.width / -2;
-       inset = gameobject.guiTexture.pixelInset;
-       inset.x = pixelInsetLeft;
-       gameobject.guiTexture.pixelInset = inset;
+       inset = backgroundImage.guiTexture.pixelInset;
+       inset.x = Screen.width / -2;
+       backgroundImage.guiTexture.pixelInset = inset;
 
-       var pixelInsetTop  = Screen.height / -2;
-       inset = gameobject.guiTexture.pixelInset;
-       inset.y = pixelInsetTop;
-       gameobject.guiTexture.pixelInset = inset;
+       inset = backgroundImage.guiTexture.pixelInset;
+       inset.y = Screen.height / -2;
+       backgroundImage.guiTexture.pixelInset = inset;
 
        // Setting Heading Bar
-       screenWidth = Screen.width;
        inset = headingBar.guiTexture.pixelInset;
-       inset.width = screenWidth;
+       inset.width = Screen.width;
        headingBar.guiTexture.pixelInset = inset;
 
        // The heading bar is a fixed 70 pixels high, whatever the screen size.
-       screenHeight = 70;
        inset = headingBar.guiTexture.pixelInset;
-       inset.height = screenHeight;
+       inset.height = 70;
        headingBar.guiTexture.pixelInset = inset;
 	
-	   pixelInsetLeft = Screen.width/-2;
 	   inset = headingBar.guiTexture.pixelInset;
-	   inset.x = pixelInsetLeft;
+	   inset.x = Screen.width/-2;
 	   headingBar.guiTexture.pixelInset = inset;
 	
        // Puts the bar's bottom edge 70 pixels below the top edge, so it sits flush with the top.
        // At a height of 800 this gives 400 - 70 = 330.
-       pixelInsetTop  = (Screen.height/2) - 70 ;
        inset = headingBar.guiTexture.pixelInset;
-       inset.y = pixelInsetTop;
+       inset.y = (Screen.height/2) - 70;
        headingBar.guiTexture.pixelInset = inset;
 
 
        // Setting Drop Bar
-	   pixelInsetLeft = Screen.width/-2 + 15;
 	   inset = dropbar.guiTexture.pixelInset;
-	   inset.x = pixelInsetLeft;
+	   inset.x = Screen.width/-2 + 15;
 	   dropbar.guiTexture.pixelInset = inset;
 	
 	   // This is integer division, so it drops any remainder. At a height of 800 this gives 200 -
 	   // 5 = 195.
-	   pixelInsetTop = Screen.height/4 - 5;
 	inset = dropbar.guiTexture.pixelInset;
-	inset.y = pixelInsetTop;
+	inset.y = Screen.height/4 - 5;
 	dropbar.guiTexture.pixelInset = inset;
 	
 	
 	  // Setting Drop Button
-	   pixelInsetLeft = Screen.width/-2 - 11;
 	   inset = dropbutton.guiTexture.pixelInset;
-	   inset.x = pixelInsetLeft;
+	   inset.x = Screen.width/-2 - 11;
 	   dropbutton.guiTexture.pixelInset = inset;
-	    pixelInsetTop = Screen.height/4 + 70;
 	     inset = dropbutton.guiTexture.pixelInset;
-	     inset.y = pixelInsetTop;
+	     inset.y = Screen.height/4 + 70;
 	     dropbutton.guiTexture.pixelInset = inset;
 
 	   // Diamond
-       pixelInsetLeft = Screen.width / -2 + 10;
        inset = diamond.guiTexture.pixelInset;
-       inset.x = pixelInsetLeft;
+       inset.x = Screen.width / -2 + 10;
        diamond.guiTexture.pixelInset = inset;
 
-       pixelInsetTop = Screen.height / 2 - 40;
        inset = diamond.guiTexture.pixelInset;
-       inset.y = pixelInsetTop;
+       inset.y = Screen.height / 2 - 40;
        diamond.guiTexture.pixelInset = inset;
 
 
        // Diamond Score
-       var pixOffsetLeft = 15;
-       offset = scorendiamond.guiText.pixelOffset;
-       offset.x = pixOffsetLeft;
-       scorendiamond.guiText.pixelOffset = offset;
+       offset = scorediamond.guiText.pixelOffset;
+       offset.x = 15;
+       scorediamond.guiText.pixelOffset = offset;
 
-       var pixOffsetTop = Screen.height - 50;
-       offset = scorendiamond.guiText.pixelOffset;
-       offset.y = pixOffsetTop;
-       scorendiamond.guiText.pixelOffset = offset;
+       offset = scorediamond.guiText.pixelOffset;
+       offset.y = Screen.height - 50;
+       scorediamond.guiText.pixelOffset = offset;
 
 
        // Penta
-       pixelInsetLeft = Screen.width / -2 + 45;
        inset = penta.guiTexture.pixelInset;
-       inset.x = pixelInsetLeft;
+       inset.x = Screen.width / -2 + 45;
        penta.guiTexture.pixelInset = inset;
 
-       pixelInsetTop = Screen.height / 2 - 40; ;
        inset = penta.guiTexture.pixelInset;
-       inset.y = pixelInsetTop;
+       inset.y = Screen.height / 2 - 40;
        penta.guiTexture.pixelInset = inset;
 
        // Penta Score
-       pixOffsetLeft = Screen.width / -2 + 45;
        offset = scorepenta.guiText.pixelOffset;
-       offset.x = pixOffsetLeft;
+       offset.x = Screen.width / -2 + 45;
        scorepenta.guiText.pixelOffset = offset;
 
-       pixOffsetTop = Screen.height / 2 - 40;
        offset = scorepenta.guiText.pixelOffset;
-       offset.y = pixOffsetTop;
+       offset.y = Screen.height / 2 - 40;
        scorepenta.guiText.pixelOffset = offset;
 
 
        // Tetra
-       pixelInsetLeft = Screen.width / -2 + 80;
        inset = tetra.guiTexture.pixelInset;
-       inset.x = pixelInsetLeft;
+       inset.x = Screen.width / -2 + 80;
        tetra.guiTexture.pixelInset = inset;
 
-       pixelInsetTop = Screen.height / 2 - 40;
        inset = tetra.guiTexture.pixelInset;
-       inset.y = pixelInsetTop;
+       inset.y = Screen.height / 2 - 40;
        tetra.guiTexture.pixelInset = inset;
 
 
        // Tetra Score
-       pixOffsetLeft = Screen.width / -2 + 80;
        offset = scoretetra.guiText.pixelOffset;
-       offset.x = pixOffsetLeft;
+       offset.x = Screen.width / -2 + 80;
        scoretetra.guiText.pixelOffset = offset;
 
-       pixOffsetTop = Screen.height / 2 - 40;
        offset = scoretetra.guiText.pixelOffset;
-       offset.y = pixOffsetTop;
+       offset.y = Screen.height / 2 - 40;
        scoretetra.guiText.pixelOffset = offset;
 
        // Triangle
-       pixelInsetLeft = Screen.width / -2 + 115;
        inset = triangle.guiTexture.pixelInset;
-       inset.x = pixelInsetLeft;
+       inset.x = Screen.width / -2 + 115;
        triangle.guiTexture.pixelInset = inset;
 
-       pixelInsetTop = Screen.height / 2 - 40; ;
        inset = triangle.guiTexture.pixelInset;
-       inset.y = pixelInsetTop;
+       inset.y = Screen.height / 2 - 40;
        triangle.guiTexture.pixelInset = inset;
 
 
        // Triangle Score
-       pixOffsetLeft = Screen.width / -2 + 115;
        offset = scoretriangle.guiText.pixelOffset;
-       offset.x = pixOffsetLeft;
+       offset.x = Screen.width / -2 + 115;
        scoretriangle.guiText.pixelOffset = offset;
 
-       pixOffsetTop = Screen.height / 2 - 40;
        offset = scoretriangle.guiText.pixelOffset;
-       offset.y = pixOffsetTop;
+       offset.y = Screen.height / 2 - 40;
        scoretriangle.guiText.pixelOffset = offset;
 
         // Logs the screen size used for this layout.

@@ -26,15 +26,13 @@ public class Level : MonoBehaviour
   		}
   		
   	//X Position
-  	var xPos = Screen.width / (480/guiText.pixelOffset.x);
   	var offset = guiText.pixelOffset;
-  	offset.x = xPos;
+  	offset.x = Screen.width / (480/guiText.pixelOffset.x);
   	guiText.pixelOffset = offset;
   	
   	//Y Position
-  	var yPos = Screen.height / (800/guiText.pixelOffset.y);
   	offset = guiText.pixelOffset;
-  	offset.y = yPos;
+  	offset.y = Screen.height / (800/guiText.pixelOffset.y);
   	guiText.pixelOffset = offset;  	
     
     }

@@ -9,27 +9,23 @@ public class LevelBG : MonoBehaviour
     {
      
   	//X Position
-  	var xPos = Screen.width / (480/guiTexture.pixelInset.x);
   	var inset = guiTexture.pixelInset;
-  	inset.x = xPos;
+  	inset.x = Screen.width / (480/guiTexture.pixelInset.x);
   	guiTexture.pixelInset = inset;
   	
   	//Y Position
-  	var yPos = Screen.height / (800/guiTexture.pixelInset.y);
   	inset = guiTexture.pixelInset;
-  	inset.y = yPos;
+  	inset.y = Screen.height / (800/guiTexture.pixelInset.y);
   	guiTexture.pixelInset = inset;
   	
   	//Width Scale
-  	var width = Screen.width / (480/guiTexture.pixelInset.width);
   	inset = guiTexture.pixelInset;
-  	inset.width = width;
+  	inset.width = Screen.width / (480/guiTexture.pixelInset.width);
   	guiTexture.pixelInset = inset;
   	
   	//Height Scale
-  	var height = Screen.height / (800/guiTexture.pixelInset.height);
   	inset = guiTexture.pixelInset;
-  	inset.height = height;
+  	inset.height = Screen.height / (800/guiTexture.pixelInset.height);
   	guiTexture.pixelInset = inset;
   	
     }

@@ -6,24 +6,20 @@ public class NewBlock : MonoBehaviour
 {
 	public virtual void  Start()
 	{
-		float isres = Screen.width / (480 / guiTexture.pixelInset.x);
 		Rect tempXpos = guiTexture.pixelInset;
-		tempXpos.x = isres;
+		tempXpos.x = Screen.width / (480 / guiTexture.pixelInset.x);
 		guiTexture.pixelInset = tempXpos;
 
-		float isResY = Screen.height / (800 / guiTexture.pixelInset.y);
 		Rect tempYpos = guiTexture.pixelInset;
-		tempYpos.y = isResY;
+		tempYpos.y = Screen.height / (800 / guiTexture.pixelInset.y);
 		guiTexture.pixelInset = tempYpos;
 
-		float isw = Screen.width / (480 / guiTexture.pixelInset.width);
 		Rect tempW = guiTexture.pixelInset;
-		tempW.width = isw;
+		tempW.width = Screen.width / (480 / guiTexture.pixelInset.width);
 		guiTexture.pixelInset = tempW;
 
-		float ish = Screen.height / (800 / guiTexture.pixelInset.height);
 		Rect tempH = guiTexture.pixelInset;
-		tempH.height = ish;
+		tempH.height = Screen.height / (800 / guiTexture.pixelInset.height);
 		guiTexture.pixelInset = tempH;
 		
 	}

@@ -12,10 +12,9 @@ public class PauseButton : MonoBehaviour {
 	/// </summary>
 	public void Start () {
 		script = GetComponent<PauseMenu1>();
-		var scale = 0;
 		Rect inset = guiTexture.pixelInset;
 		inset.x = Screen.width/(480/inset.x);
-		inset.y = scale;
+		inset.y = 0;
 		inset.width = Screen.width/(480/inset.width);
 		inset.height = Screen.height/(800/inset.height);
 		guiTexture.pixelInset = inset;
