@@ -39,7 +39,7 @@ public class FPS : MonoBehaviour
 		frames++;
 		if (!(timeleft > 0f))
 		{
-			guiText.text = "FPS = " + (accum / (float)frames).ToString("f2");
+			guiText.text = "FPS = " + (accum / frames).ToString("f2");
 			timeleft = updateInterval;
 			accum = 0f;
 			frames = 0;
